@@ -1,0 +1,91 @@
+using System;
+
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shop button shown as the aerodynamic upgrade, but it reads and raises the ground rotation speed
+/// level.
+/// </summary>
+public class UpgradePushButton : cBaseLanguageRefresher
+{
+	public UpgradePushButton()
+    {
+
+    }
+	// Use this for initialization
+	void                  Start()
+    {
+		RefreshLanguage ();
+	}	
+    public override void RefreshLanguage()
+    {
+        transform.FindChild("Upgrade_HeaderText").gameObject.GetComponent<Text>().text = LanguageManager.GetWordValue("Aerodynamic");
+
+        string s = LanguageManager.GetWordValue("Level") + " " + GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level.ToString() + " / " + GameGraph.PlayerFactory.CarData.MaxGroundRotationSpeed_Level.ToString();
+        transform.FindChild("Upgrade_LevelText").gameObject.GetComponent<Text>().text = s;
+
+        // At max level the price text is cleared, so no price is shown for a finished upgrade.
+        if (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level < GameGraph.PlayerFactory.CarData.MaxGroundRotationSpeed_Level)
+        {
+            // Price grows with the square of the next level: level 0 costs 1000, level 4 costs
+            // 25000.
+            int n = (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * 1000;
+            transform.FindChild("Upgrade_PriceText").gameObject.GetComponent<Text>().text = UIUtils.GoldToString(n);
+        }
+        else
+            transform.FindChild("Upgrade_PriceText").gameObject.GetComponent<Text>().text = string.Empty;
+    }
+	// Update is called once per frame
+	void                  Update()
+    {
+		
+	}
+    public void                  OnClick()
+    {
+        ButtonClickSoundController.Instance.Play();
+
+        // Price uses the level before the purchase; YesClick repeats this formula and must stay in
+        // step with it.
+        int n = (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * 1000;
+
+        // Clicks at max level do nothing beyond the click sound.
+        if (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level < GameGraph.PlayerFactory.CarData.MaxGroundRotationSpeed_Level)
+        {
+            if (GameGraph.Gold.Gold >= n)
+            {
+                Button.ButtonClickedEvent e = new Button.ButtonClickedEvent();
+                e.AddListener(YesClick);
+                MessageBox.Show(e, LanguageManager.GetWordValue("UpgradeAerodynamicHeader"), LanguageManager.GetWordValue("UpgradeAerodynamicText") + UIUtils.GoldToString(n));
+            }
+            else
+            {
+                // Shortfall in gold, e.g. price 16000 with 10000 gold shows 6000 missing.
+                long need = n - GameGraph.Gold.Gold;
+                MessageBox.Show(LanguageManager.GetWordValue("UpgradeAerodynamicHeader"), LanguageManager.GetWordValue("UpgradeAerodynamicText") + UIUtils.GoldToString(n) + "\n" + LanguageManager.GetWordValue("NeedMoney") + " :" + UIUtils.GoldToString(need));
+
+            }
+        }
+    }
+    public void YesClick()
+    {
+        ButtonClickSoundController.Instance.Play();
+        PurchaseSoundController.Instance.Play();
+
+        // Price is taken before the level is raised, so the gold charged matches the price the
+        // dialog showed.
+        int n = (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * 1000;
+        ++(GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level);
+        GameGraph.PlayerFactory.CarData.Save();
+        GameGraph.SetGameGold(GameGraph.Gold.Gold - n);
+
+        // Redraws level and price now that the level has risen.
+        RefreshLanguage();
+
+
+        // Removes the last child of the first Canvas found, taken as the confirmation dialog that
+        // MessageBox.Show opened.
+        Transform t = UnityEngine.Object.FindObjectOfType<Canvas>().gameObject.transform;
+        UnityEngine.Object.Destroy(t.GetChild(t.childCount - 1).gameObject);
+    }
+}
