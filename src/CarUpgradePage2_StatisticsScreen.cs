@@ -1,7 +1,5 @@
 using System.Runtime.CompilerServices;
-using Facebook.MiniJSON;
 using Newtonsoft.Json;
-using PreviewLabs;
 using UnityEngine;
 using UnityEngine.UI;
 

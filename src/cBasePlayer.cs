@@ -630,7 +630,7 @@ public abstract class cBasePlayer : MonoBehaviour
         get
         {
             // A meter is 10 world units along x from the start, scaled by MeterMultiply.
-            float _Value = ((transform.position.x - GameGraph.PlayerStartCoordinate.x) / 10) * GameGraph.Setting.MeterMultiply;
+            float _Value = (float)(((transform.position.x - GameGraph.PlayerStartCoordinate.x) / 10) * GameGraph.Setting.MeterMultiply);
             return _Value;
         }
     }    
@@ -826,7 +826,7 @@ public abstract class cBasePlayer : MonoBehaviour
             {                
                 // Outside ghost mode, the full scale is reduced by GhostDriverMotorSpeed_Ratio, so
                 // the gauge tops out lower.
-                _MaxSpeed = this.MaxMotorSpeed * PlayerFactory.CarData.GhostDriverMotorSpeed_Ratio;
+                _MaxSpeed = (float)(this.MaxMotorSpeed * PlayerFactory.CarData.GhostDriverMotorSpeed_Ratio);
 
                 if (this.m_IsGhostDriver)
                 {
@@ -837,7 +837,7 @@ public abstract class cBasePlayer : MonoBehaviour
             {
                 if (Direction > 0)
                 {
-                    _MaxSpeed = this.MaxMotorSpeed * PlayerFactory.CarData.GhostDriverMotorSpeed_Ratio;
+                    _MaxSpeed = (float)(this.MaxMotorSpeed * PlayerFactory.CarData.GhostDriverMotorSpeed_Ratio);
 
                     if (this.m_IsGhostDriver)
                     {
@@ -846,7 +846,7 @@ public abstract class cBasePlayer : MonoBehaviour
                 }
                 else
                 {
-                    _MaxSpeed = this.Pure_MaxMotorSpeed * PlayerFactory.CarData.GhostDriverMotorSpeed_Ratio;
+                    _MaxSpeed = (float)(this.Pure_MaxMotorSpeed * PlayerFactory.CarData.GhostDriverMotorSpeed_Ratio);
                 
 
                     if (this.m_IsGhostDriver)
@@ -903,7 +903,7 @@ public abstract class cBasePlayer : MonoBehaviour
 
         if (GameGraph.SingleInstance != null)
         {
-            float _MaxSpeed = PlayerFactory.CarData.MaxMotorSpeed * PlayerFactory.CarData.GhostDriverMotorSpeed_Ratio;
+            float _MaxSpeed = (float)(PlayerFactory.CarData.MaxMotorSpeed * PlayerFactory.CarData.GhostDriverMotorSpeed_Ratio);
             float _MotorSpeed = Mathf.Abs(SecondWheel.motor.motorSpeed);
             
             // The boost needle shows motor demand only while gas is held.

@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using nCommandGraph.nCommands;
 using nCommandGraph;
-using nTokenTypes;
-using nLanguageTokenSymbol;
-using nGenericUtilities;
 
 namespace nCommandGraph.nCommands.nUsableCommands
 {

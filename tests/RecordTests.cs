@@ -1,0 +1,34 @@
+using UnityEngine;
+using Xunit;
+
+public class RecordTests : TestWorld
+{
+    [Fact]
+    public void RecordIsSavedReadBackListedAndDeleted()
+    {
+        cAwardsEntity.Add(5, "KingOfFlip", 3, 400);
+        cAwardsEntity.Add(7, "SultanOfAir", 1, 50);
+
+        EngineHost.Reset(DataPath);
+        cAwardsEntity read = cAwardsEntity.GetEntityByID(5);
+        Assert.Equal("KingOfFlip", read.AwardName);
+        Assert.Equal(3L, read.AwardLevel);
+        Assert.Equal(400L, read.TargetValue);
+        Assert.Equal(2, cBaseEntity.GetAll<cAwardsEntity>().Count);
+
+        read.Delete();
+        Assert.Null(cAwardsEntity.GetEntityByID(5));
+        Assert.Single(cBaseEntity.GetAll<cAwardsEntity>());
+    }
+
+    [Fact]
+    public void MissingRecordKeepsTheDefaults()
+    {
+        Assert.Null(cAwardsEntity.GetEntityByID(9));
+        cSettingEntity setting = new cSettingEntity(1);
+        Assert.Equal(0, setting.ID);
+        Assert.True(setting.MusicEnabled);
+        Assert.Equal("en", setting.LanguageCode);
+        Assert.Equal(1D, setting.MeterMultiply);
+    }
+}
