@@ -160,9 +160,9 @@ public class GameGraph : MonoBehaviour
             Statistics.NoGhostDriverMaxFlipCountSameTime = NoGhostDriverMaxFlipCountSameTime;
         }
 
-        if (Statistics.NoGhostDriverMaxFlipCountSameTime < NoGhostDriverMaxFlipCountSameTime)
+        if (Statistics.NoGhostDriverMaxBackFlipCountSameTime < NoGhostDriverMaxBackFlipCountSameTime)
         {
-            Statistics.NoGhostDriverMaxFlipCountSameTime = NoGhostDriverMaxBackFlipCountSameTime;
+            Statistics.NoGhostDriverMaxBackFlipCountSameTime = NoGhostDriverMaxBackFlipCountSameTime;
         }
 
         Statistics.NoGhostDriverTotalBackFlip += NoGhostDriverTotalBackFlip;

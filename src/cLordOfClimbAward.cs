@@ -24,8 +24,8 @@ public class cLordOfClimbAward : cBaseAward
             AwardsEntity.TargetValue = AwardsEntity.TargetValue * 2;
             AwardsEntity.Save();
 
-            // Updates the key text on the entry screen after KeyCount has changed.
-            KeyTextInEnterance.Instance.Refresh();
+            // Updates the key text on the entry screen, if shown, after KeyCount has changed.
+            KeyTextInEnterance.RefreshText();
 
             GameMessage.Show("+" + Temp_Count, GameMessageType.Key, LanguageManager.GetWordValue(AwardID.Name) + "\n" + LanguageManager.GetWordValue("Level") + " " + AwardsEntity.AwardLevel, 2f);
         }

@@ -112,6 +112,24 @@ public class UpgradeTests : UpgradeScenes
     }
 
     [Fact]
+    public void SaveNewStatisticsKeepsTheRunsBestFlipAndBestBackFlipApart()
+    {
+        StartGame();
+        GameObject car = new GameObject("Jeep");
+        car.SetActive(false);
+        GameGraph.PlayerController = car.AddComponent<cJeep>();
+        GameGraph.ResetStatistics();
+        GameGraph.NoGhostDriverMaxFlipCountSameTime = 1;
+        GameGraph.NoGhostDriverMaxBackFlipCountSameTime = 3;
+
+        GameGraph.SaveNewStatistics();
+
+        cStatisticEntity saved = cStatisticEntity.GetStatisticEntity();
+        Assert.Equal(1, saved.NoGhostDriverMaxFlipCountSameTime);
+        Assert.Equal(3, saved.NoGhostDriverMaxBackFlipCountSameTime);
+    }
+
+    [Fact]
     public void AwardsScreenShowsEachAwardAndTheLinesOfAMissionWithOneTargetUnmet()
     {
         cStatisticEntity saved = cStatisticEntity.GetStatisticEntity();
@@ -201,5 +219,29 @@ public class UpgradeTests : UpgradeScenes
         Assert.Equal("CarUpgradePage2Scene", Application.loadedLevelName);
         Add<BuyCarSkill_NextButton>("Start").Next();
         Assert.Equal("LoadingScene", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void AwardReachedExactlyAtItsTargetIsPaidWithAMessageOutsideTheKeyLabelsScene()
+    {
+        cStatisticEntity saved = cStatisticEntity.GetStatisticEntity();
+        saved.ScoreMeter = 49000;
+        saved.Save();
+        StartGame();
+        LoadScene("CarSelectorScene");
+        Add<KeyTextInEnterance>("KeyText");
+        LoadScene("GameScene");
+        GameGraph.ResetStatistics();
+        GameGraph.ScoreMeter = 1000;
+        new GameObject("AwardManager").AddComponent<AwardManager>();
+
+        Assert.True(EngineHost.RunUntil(() => Object.FindObjectOfType<GameMessage>() != null, 400));
+        Transform message = Object.FindObjectOfType<GameMessage>().transform;
+        Assert.Equal("+1", TextOf(message, "CountText"));
+        Assert.Equal("Lord Of Climb\nLevel 2", TextOf(message, "Text"));
+        Assert.Equal(11, GameGraph.Setting.KeyCount);
+        cAwardsEntity award = cAwardsEntity.GetEntityByID(1);
+        Assert.Equal(2L, award.AwardLevel);
+        Assert.Equal(100000L, award.TargetValue);
     }
 }
