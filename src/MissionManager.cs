@@ -51,15 +51,22 @@ public static class MissionManager
     /// </summary>
     public static void SetCurrentMission()
     {
-        GameGraph.CurrentMission = null;
+        GameGraph.CurrentMission = GetFirstNotComplete();
+    }
+
+    /// <summary>
+    /// Also read by cMission, which moves on from a mission completed at an earlier check.
+    /// </summary>
+    public static cMission GetFirstNotComplete()
+    {
         for (int i = 0; i < MissionList.Count; i++)
         {
             if (!MissionList[i].MissionsEntity.MissionComplete)
             {
-                GameGraph.CurrentMission = MissionList[i];
-                return;
+                return MissionList[i];
             }
         }
+        return null;
     }
 
     /// <summary>

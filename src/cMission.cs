@@ -20,13 +20,22 @@ public class cMission
     }
 
     /// <summary>
-    /// Lists the targets against the last run. When all are met the mission is saved as complete,
-    /// the multiplier is set and saved, and the next mission becomes GameGraph.CurrentMission
-    /// (null after the last one). The GameGraph values are per run, so this is meant for after a
-    /// run.
+    /// Lists the targets against the last run. When all are met the mission is saved as complete
+    /// and the multiplier is set and saved; it stays GameGraph.CurrentMission until the next check,
+    /// so the caller still reads its multiplier beside its lines. The GameGraph values are per run,
+    /// so this is meant for after a run.
     /// </summary>
     public List<tMissionString> ControlMission()
     {
+        // A mission completed at an earlier check gives way to the next one here. The last one
+        // stays current until the next MissionManager.Initialize, which finds none left.
+        cMission __Next = MissionsEntity.MissionComplete ? MissionManager.GetFirstNotComplete() : null;
+        if (__Next != null)
+        {
+            GameGraph.CurrentMission = __Next;
+            return __Next.ControlMission();
+        }
+
         cMissionsEntity E = MissionsEntity;
         List<tMissionString> result = new List<tMissionString>();
 
@@ -76,8 +85,6 @@ public class cMission
 
                 GameGraph.Setting.MeterMultiply = SetMultiplierOnComplete;
                 GameGraph.Setting.Save();
-
-                MissionManager.SetCurrentMission();
             }
         }
 

@@ -159,6 +159,58 @@ public class UpgradeTests : UpgradeScenes
     }
 
     [Fact]
+    public void MissionMetByTheLastRunIsCompletedShownWithItsMultiplierAndTheNextFollows()
+    {
+        StartGame();
+        LoadScene("CarUpgradePage2Scene");
+        GameGraph.ResetStatistics();
+        GameGraph.ScoreMeter = 300;
+        CarUpgrade_AwardScreen screen;
+        MissionsButton button = AwardScreen(out screen);
+
+        button.OnClick();
+        Assert.Equal(new[] { "You must travele 300 meter in single game\nComplate" }, MissionLines(screen));
+        Assert.Equal("1.5 X", TextOf(screen.transform, "XText"));
+        Assert.True(cMissionsEntity.GetEntityByID(1).MissionComplete);
+        Assert.Equal(1.5, cSettingEntity.GetEntityByID(1).MeterMultiply);
+
+        button.OnClick();
+        EngineHost.RunFrame();
+        Assert.Equal(new[] { "You must collect 500 gold in single game\nRemaining : 500" }, MissionLines(screen));
+        Assert.Equal("2 X", TextOf(screen.transform, "XText"));
+    }
+
+    [Fact]
+    public void LastMissionCompletedStaysShownUntilTheNextStartThenAllMissionsComplete()
+    {
+        MissionsDoneInAnEarlierGame(1, 2, 3, 4);
+        StartGame();
+        LoadScene("CarUpgradePage2Scene");
+        GameGraph.ResetStatistics();
+        GameGraph.MaxAirMeter = 30;
+        GameGraph.InGhostDriverTotalFlip = 1;
+        CarUpgrade_AwardScreen screen;
+        MissionsButton button = AwardScreen(out screen);
+
+        button.OnClick();
+        Assert.Equal(2, MissionLines(screen).Length);
+        Assert.All(MissionLines(screen), line => Assert.EndsWith("\nComplate", line));
+        Assert.Equal("3.5 X", TextOf(screen.transform, "XText"));
+        Assert.True(cMissionsEntity.GetEntityByID(5).MissionComplete);
+        Assert.Equal(3.5, cSettingEntity.GetEntityByID(1).MeterMultiply);
+
+        button.OnClick();
+        EngineHost.RunFrame();
+        Assert.Equal("3.5 X", TextOf(screen.transform, "XText"));
+
+        MissionManager.Initialize();
+        button.OnClick();
+        EngineHost.RunFrame();
+        Assert.Equal(new[] { "All Missions Complate" }, MissionLines(screen));
+        Assert.Equal("3.5 X", TextOf(screen.transform, "XText"));
+    }
+
+    [Fact]
     public void SkillsAreBoughtOnceWithAGiftOrWithGoldAndTheRocketByAFinishedVideo()
     {
         StartGame();
