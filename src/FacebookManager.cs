@@ -150,6 +150,7 @@ public class FacebookManager : MonoBehaviour {
 			
 			FBUserName = dictionary ["first_name"];
 			FBUserSurname = dictionary ["last_name"];
+			InitilalizeWebGraph ();
 		} else {
 			InfoFilled = false;
 			Debug.Log("Error with Profile Name");

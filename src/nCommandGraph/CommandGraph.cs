@@ -161,7 +161,7 @@ namespace nCommandGraph
 					{
 						// An error's Data must hold an object with an ErrorMessage field.
 						cErrorMessage _Error = JsonConvert.DeserializeObject<cErrorMessage>(_Command.Data.ToString());
-						MessageBox.Show(_Error.ErrorMessage, "Hata!");
+						MessageBox.Show("Hata!", _Error.ErrorMessage);
 					}
 
 				}
