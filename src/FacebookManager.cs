@@ -231,6 +231,7 @@ public class FacebookManager : MonoBehaviour {
 						}
 				},null);
 			}
+			SortFriendScores();
 		}
 		else
 		{

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using nActionGraph;
 using nCommandGraph;
 using nCommandGraph.nCommandIDs;
@@ -33,6 +34,14 @@ public class OnlineTests : TestWorld, IDisposable
         FacebookManager facebook = new GameObject("FacebookManager").AddComponent<FacebookManager>();
         facebook.Login();
         return facebook;
+    }
+
+    /// <summary>The game started, then the scene entered: the splash's objects gone, those kept across scenes left.</summary>
+    static void EnterScene(string _Scene)
+    {
+        StartGame();
+        Application.LoadLevel(_Scene);
+        EngineHost.RunFrame();
     }
 
     /// <summary>Header and text of the message box shown last (the canvas' last child).</summary>
@@ -94,5 +103,112 @@ public class OnlineTests : TestWorld, IDisposable
         ActionGraph.GetApiVersion(null, delegate { failed = true; });
         Assert.True(failed);
         Assert.DoesNotContain(Debug.Lines, l => l.StartsWith("Exception"));
+    }
+
+    [Fact]
+    public void SignInFillsTheRankScreenAndReachesShareInviteAndSignOut()
+    {
+        EnterScene("GroundSelectorScene");
+        FB.AddUser("200", "Bora", 300);
+        FB.AddUser("100", "Ayse", 500);
+        FB.AddUser("300", "Cem", 900);
+        // The stage selector's canvas: the stage carousel, the rank screen beside it, the rank button.
+        GameGraph.PlayerFactory = CarFactoryGraph.CarFactories[0];
+        ((GameObject)Resources.Load("Prefabs/GroundSelector/GroundItem")).AddComponent<GroundSelector_GroundItemScript>();
+        Transform canvas = new GameObject("Canvas").AddComponent<Canvas>().transform;
+        new GameObject("GroundSelector").AddComponent<GroundSelector_MenuSelectorController>().transform.SetParent(canvas);
+        FacebokScoreScreen screen = new GameObject("FacebookScoreScreen").AddComponent<FacebokScoreScreen>();
+        screen.transform.SetParent(canvas);
+        screen.FirendScoreItemPrefab = (GameObject)Resources.Load("Prefabs/UI/FriendScoreItem");
+        ScoreButton button = new GameObject("ScoreButton").AddComponent<ScoreButton>();
+        FacebookManager facebook = SignIn("100", "Ayse");
+        EngineHost.RunFrame();
+
+        Assert.Equal("Ayse Kaya", facebook.FBUserName + " " + facebook.FBUserSurname);
+        Assert.Same(facebook.ProfileImage, button.FacebookImage.sprite.texture);
+        Assert.Equal(500, facebook.LastScore);
+        Assert.Equal(new[] { "Cem", "Bora" }, facebook.FBFriendList.Select(u => u.Name));
+
+        button.OnClick();
+        Assert.True(screen.IsShowing);
+        Assert.Equal(LanguageManager.GetWordValue("Land") + "\n" + LanguageManager.GetWordValue("Rank"), screen.mHeaderText.text);
+        Assert.Equal("Ayse Kaya", screen.transform.Find("FacebookPanel/Name").GetComponent<Text>().text);
+        Transform rows = screen.transform.Find("ScoreView/ScrollContain");
+        Assert.Equal(new[] { "Cem 900m", "Ayse Kaya 500m", "Bora 300m" }, Enumerable.Range(0, rows.childCount).Select(i =>
+            rows.GetChild(i).Find("FriendName").GetComponent<Text>().text + " " + rows.GetChild(i).Find("FriendScore").GetComponent<Text>().text));
+
+        screen.ShareWithFriends();
+        screen.InviteFriends();
+        Assert.Equal(LanguageManager.GetWordValue("FBShareHeader"), Assert.Single(FB.Feeds)["linkCaption"]);
+        Assert.Equal(LanguageManager.GetWordValue("FBInviteHeader"), Assert.Single(FB.AppRequests)["message"]);
+        screen.Logout();
+        Assert.False(FB.IsLoggedIn);
+        Assert.False(screen.IsShowing);
+    }
+
+    [Fact]
+    public void LeavingARankedStagePostsOnlyANewBest()
+    {
+        StartGame();
+        FB.AddUser("100", "Ayse", 500);
+        FacebookManager facebook = SignIn("100", "Ayse");
+        cBaseGroundFactory road = GroundFactoryGraph.GetFactoryByID(GroundIDs.Road);
+        GameGraph.InitGame(road, CarFactoryGraph.CarFactories[0]);
+        GameGraph.CarGroundMaxScore = cCarGroundScoreEntity.GetByCarIDAndGroundID(GameGraph.PlayerFactory.CarID.ID, road.GroundID.ID);
+
+        // Lower than the score posted last (from another stage): not posted.
+        road.GroundData.BestMeter = 400;
+        GameGraph.Exit();
+        facebook.ReloadScores();
+        Assert.Equal(500, facebook.LastScore);
+
+        road.GroundData.BestMeter = 1200;
+        GameGraph.Exit();
+        Assert.Equal(1200, facebook.LastScore);
+        Assert.Equal(1200, facebook.FBFullList.Single(u => u.UserID == "100").Score);
+        Assert.Equal("CarUpgradePage2Scene", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void TargetScoreShowsTheNextFriendAheadAndTheMetersLeft()
+    {
+        EnterScene("LoadingScene");
+        FB.AddUser("200", "Bora", 300);
+        FB.AddUser("300", "Cem", 900);
+        SignIn("100", "Ayse");
+        GameGraph.ScoreMeter = 100;
+        GameObject panel = new GameObject("TargetScore");
+        panel.SetActive(false);
+        panel.AddComponent<cTargetScore>().TargetIncY = 60;
+        panel.SetActive(true);
+        Text meters = panel.transform.Find("MeterText").GetComponent<Text>();
+
+        Assert.True(EngineHost.RunUntil(() => meters.text == "200m", 300));
+        Assert.Equal(LanguageManager.GetWordValue("TargetScore"), panel.transform.Find("InfoText").GetComponent<Text>().text);
+        Assert.True(panel.GetComponent<CanvasGroup>().alpha > 0.9f);
+        // Bora passed: the panel leaves and comes back with Cem.
+        GameGraph.ScoreMeter = 350;
+        Assert.True(EngineHost.RunUntil(() => meters.text == "550m", 600));
+    }
+
+    [Fact]
+    public void SharePhotoSendsTheEndOfRunPhotoToAndroid()
+    {
+        SharePhoto share = new GameObject("ShareButton").AddComponent<SharePhoto>();
+
+        share.OnPointerDown(new UnityEngine.EventSystems.PointerEventData());
+
+        AndroidJavaCall[] calls = AndroidJavaCall.Recorded.Where(c => c.Kind == "Call").ToArray();
+        AndroidJavaObject intent = (AndroidJavaObject)calls[0].Target;
+        Assert.Equal("android.content.Intent", intent.ClassName);
+        Assert.Equal(new object[] { "android.content.Intent.ACTION_SEND" }, calls.Single(c => c.Method == "setAction").Arguments);
+        AndroidJavaCall parse = AndroidJavaCall.Recorded.Single(c => c.Method == "parse");
+        Assert.Equal(new object[] { DataPath + "/share.jpg" }, parse.Arguments);
+        Assert.Equal(new[] { "android.content.Intent.EXTRA_STREAM", parse.Result }, calls.Single(c => c.Method == "putExtra").Arguments);
+        Assert.Equal(new object[] { "image/jpeg" }, calls.Single(c => c.Method == "setType").Arguments);
+        AndroidJavaCall start = calls.Single(c => c.Method == "startActivity");
+        Assert.Equal("com.unity3d.player.UnityPlayer.currentActivity", start.ClassName);
+        Assert.Same(intent, start.Arguments[0]);
+        Assert.All(calls.Where(c => c != start), c => Assert.Same(intent, c.Target));
     }
 }
