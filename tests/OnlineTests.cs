@@ -52,6 +52,35 @@ public class OnlineTests : TestWorld, IDisposable
         return new[] { panel.Find("Panel/Text").GetComponent<Text>().text, panel.Find("Text").GetComponent<Text>().text };
     }
 
+    /// <summary>A script put on a new object before its Awake, with its inspector fields set, as the scene holds it.</summary>
+    static T Place<T>(string _Name, Action<T> _Inspector) where T : MonoBehaviour
+    {
+        GameObject go = new GameObject(_Name);
+        go.SetActive(false);
+        _Inspector(go.AddComponent<T>());
+        go.SetActive(true);
+        return go.GetComponent<T>();
+    }
+
+    /// <summary>What GameGraph.Start reaches in the run scene on the road stage: the ground pool and
+    /// the road's first mesh assets, the coin pool, the body in the car's prefab, the car sound.</summary>
+    static void CreateRunScene()
+    {
+        cBaseGroundFactory road = GroundFactoryGraph.GetFactoryByID(GroundIDs.Road);
+        GameGraph.InitGame(road, CarFactoryGraph.CarFactories[0]);
+        for (int i = 1; i <= 4; i++)
+            ((GameObject)Resources.Load("Meshes/Grounds/Road/Ground" + i + "_100Meter_5Part")).GetComponent<MeshFilter>().sharedMesh.vertices = new Vector3[200];
+        GameObject freeMesh = (GameObject)Resources.Load("Prefabs/Ground/FreeMesh");
+        freeMesh.AddComponent<cFreeMeshController>();
+        Place<GroundPooling>("GroundPooling", p => p.FreeMesh = freeMesh);
+        Place<GoldPooling>("GoldPooling", p => p.PooledGold_5 = p.PooledGold_25 = p.PooledGold_100 = p.PooledGold_500 = (GameObject)Resources.Load("Prefabs/Gold"));
+        new GameObject("GroundCreaterManager").AddComponent<cGroundCreaterManager>();
+        Transform car = ((GameObject)Resources.Load(GameGraph.PlayerFactory.GetPrefabsName())).transform;
+        car.Find("Body").gameObject.tag = "Body";
+        car.Find("Body").gameObject.AddComponent<cJeep>();
+        new GameObject("CarSound").AddComponent<CarSoundController>();
+    }
+
     [Fact]
     public void SigningInActivatesServedCommandsAndRegistersTheGhostDriverUser()
     {
@@ -200,15 +229,35 @@ public class OnlineTests : TestWorld, IDisposable
 
         AndroidJavaCall[] calls = AndroidJavaCall.Recorded.Where(c => c.Kind == "Call").ToArray();
         AndroidJavaObject intent = (AndroidJavaObject)calls[0].Target;
-        Assert.Equal("android.content.Intent", intent.ClassName);
-        Assert.Equal(new object[] { "android.content.Intent.ACTION_SEND" }, calls.Single(c => c.Method == "setAction").Arguments);
         AndroidJavaCall parse = AndroidJavaCall.Recorded.Single(c => c.Method == "parse");
         Assert.Equal(new object[] { DataPath + "/share.jpg" }, parse.Arguments);
-        Assert.Equal(new[] { "android.content.Intent.EXTRA_STREAM", parse.Result }, calls.Single(c => c.Method == "putExtra").Arguments);
-        Assert.Equal(new object[] { "image/jpeg" }, calls.Single(c => c.Method == "setType").Arguments);
-        AndroidJavaCall start = calls.Single(c => c.Method == "startActivity");
-        Assert.Equal("com.unity3d.player.UnityPlayer.currentActivity", start.ClassName);
-        Assert.Same(intent, start.Arguments[0]);
-        Assert.All(calls.Where(c => c != start), c => Assert.Same(intent, c.Target));
+        Assert.Equal(new[] { "setAction android.content.Intent.ACTION_SEND", "putExtra android.content.Intent.EXTRA_STREAM", "setType image/jpeg" },
+            calls.Take(3).Select(c => c.Method + " " + c.Arguments[0]));
+        Assert.All(calls.Take(3), c => Assert.Same(intent, c.Target));
+        Assert.Same(parse.Result, calls[1].Arguments[1]);
+        Assert.Equal(new object[] { "com.unity3d.player.UnityPlayer.currentActivity", "startActivity", intent },
+            new[] { calls[3].ClassName, calls[3].Method, calls[3].Arguments[0] });
+    }
+
+    [Fact]
+    public void VideoScriptStartsAdsAndTheRunShowsTheLoadedInterstitial()
+    {
+        EnterScene("CarUpgradeScene");
+        new GameObject("Video").AddComponent<VideoScript>();
+        EngineHost.RunFrame();
+        Assert.True(UnityEngine.Advertisements.Advertisement.isInitialized);
+        GoogleMobileAds.Api.InterstitialAd interstitial = VideoScript.Instance.GoogleAds;
+        Assert.True(interstitial.SetLoaded());
+
+        Application.LoadLevel("LoadingScene");
+        EngineHost.RunFrame();
+        CreateRunScene();
+        new GameObject("GameGraph").AddComponent<GameGraph>();
+        EngineHost.RunFrame();
+
+        Assert.Equal(1, interstitial.ShowCount);
+        Assert.False(interstitial.IsLoaded());
+        Assert.NotNull(GameGraph.PlayerController);
+        Assert.DoesNotContain(Debug.Lines, l => l.StartsWith("Exception"));
     }
 }
