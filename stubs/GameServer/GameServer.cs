@@ -62,12 +62,6 @@ namespace nGameServer
 		public string Url { get { return "http://127.0.0.1:" + Port; } }
 
 		/// <summary>
-		/// Number of requests answered so far, of any kind.
-		/// </summary>
-		public int RequestCount { get { lock (m_Lock) return m_RequestCount; } }
-		private int m_RequestCount;
-
-		/// <summary>
 		/// When set, one line per request is written here.
 		/// </summary>
 		public TextWriter Log;
@@ -175,9 +169,6 @@ namespace nGameServer
 			string _Body;
 			using (StreamReader _Reader = new StreamReader(_Request.InputStream, Encoding.UTF8))
 				_Body = _Reader.ReadToEnd();
-
-			lock (m_Lock)
-				m_RequestCount++;
 
 			Answer(_Context, 200, Reply(_Body));
 		}
