@@ -1,0 +1,50 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class RunTests : TestWorld
+{
+    /// <summary>The game started, then the run scene opened with a Jeep on Land and its first frames run.</summary>
+    static RunScene StartRun(bool _AutomaticGear = true)
+    {
+        StartGame();
+        RunScene run = RunScene.Open(_AutomaticGear);
+        EngineHost.RunFrames(2);
+        return run;
+    }
+
+    static void NoErrors()
+    {
+        Assert.DoesNotContain(Debug.Lines, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+    }
+
+    [Fact]
+    public void RunStartsWithGravityGroundCarFromItsLevelsFullTankAndHud()
+    {
+        StartGame();
+        cCarEntity jeep = CarFactoryGraph.GetFactoryByID(CarIDs.Jeep).CarData;
+        jeep.CurrentMotorSpeed_Level = 11;
+        jeep.CurrentFuelTankSecond_Level = 3;
+        jeep.Save();
+        GameGraph.Gold.Gold = 12345;
+        RunScene run = RunScene.Open(true);
+        EngineHost.RunFrames(10);
+
+        Assert.Equal(new Vector2(0, -13), Physics2D.gravity);
+        // Six segments of 1000 units from x 0, each joint 0.01 short.
+        Assert.Equal(5999.94f, GameGraph.GroundCreaterManager.LastCoordinate.x, 2);
+        Assert.Equal(new Vector3(2100, 10050, 10), RunScene.Body.transform.position);
+        // Speed level 11 of 20 between 1500 and 3000: 1500 + 1500 / 19 * 10.
+        Assert.Equal(2289f, GameGraph.PlayerController.Pure_MaxMotorSpeed);
+        Assert.Equal(65000f, GameGraph.PlayerController.SecondWheel.motor.maxMotorTorque);
+        // Tank level 3: 40 + (90 - 40) / 19 * 2 seconds.
+        Assert.Equal(44f, GameGraph.SingleInstance.CurrentCarFuelTime);
+        Assert.True(run.FuelBar.Progress > 99);
+        Assert.Equal("1 X", run.Hud("ScorePanel/MultiplyText").text);
+        Assert.Equal("12,345", run.Hud("GoldPanel/Text").text);
+        Assert.Equal("0m", run.Hud("ScorePanel/CurrentScore").text);
+        Assert.False(run.Canvas.transform.Find("IndicatorPanel/GearText").gameObject.activeSelf);
+        NoErrors();
+    }
+}
