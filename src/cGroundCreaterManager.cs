@@ -150,6 +150,13 @@ public class cGroundCreaterManager : MonoBehaviour
     /// </summary>
     void FixedUpdate ()
     {
+        // Keeps three segment lengths of ground ahead of the car, asking for one segment at a time
+        // once the last one is laid.
+        if ( this.IsOperationComplete == true && this.OperationQueue.Count == 0 && GameGraph.Player != null && this.LastCoordinate.x - GameGraph.Player.transform.position.x < GameGraph.GroundFactory.GroundPrefabsLength () * 100 * 3 )
+        {
+            this.CreateNewGround ( 0, false, true );
+        }
+
         // Takes a new request only when the previous one has fully finished, so requests are
         // handled strictly in FIFO order.
         if ( this.IsOperationComplete == true && this.OperationQueue.Count > 0 && this.IsCurrentOperationSetted == false )

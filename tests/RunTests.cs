@@ -47,4 +47,34 @@ public class RunTests : TestWorld
         Assert.False(run.Canvas.transform.Find("IndicatorPanel/GearText").gameObject.activeSelf);
         NoErrors();
     }
+
+    [Fact]
+    public void GroundGrowsAheadOfTheCarWithCoinsFuelAndMagnets()
+    {
+        RunScene run = StartRun();
+        // The start: coins on the two stretched segments before the bridge, a can on the second.
+        Assert.Single(RunScene.Active<cFuelPickedUp>());
+        int startCoins = RunScene.Active<cGoldPickedUp>().Count;
+        Assert.True(startCoins > 10);
+        Assert.Empty(RunScene.Active<cMagnetPickedUp>());
+
+        // Three segments short of the end of the track, one more is laid; six times.
+        float end = GameGraph.GroundCreaterManager.LastCoordinate.x;
+        for (int i = 1; i <= 6; i++) {
+            RunScene.MoveTo(end - 2500);
+            Assert.True(EngineHost.RunUntil(() => GameGraph.GroundCreaterManager.LastCoordinate.x > end + 1, 200));
+            Assert.Equal(end + 999.99f, GameGraph.GroundCreaterManager.LastCoordinate.x, 2);
+            end = GameGraph.GroundCreaterManager.LastCoordinate.x;
+        }
+        EngineHost.RunFrames(30);
+        Assert.Equal(end, GameGraph.GroundCreaterManager.LastCoordinate.x);
+
+        // A can on every third segment counted, a magnet on the tenth, coins on the stretched ones.
+        Assert.Equal(3, RunScene.Active<cFuelPickedUp>().Count);
+        Assert.Contains(RunScene.Active<cFuelPickedUp>(), f => f.transform.position.x > 6000);
+        cMagnetPickedUp magnet = Assert.Single(RunScene.Active<cMagnetPickedUp>());
+        Assert.InRange(magnet.transform.position.x, end - 1000, end);
+        Assert.Contains(RunScene.Active<cGoldPickedUp>(), g => g.transform.position.x > end - 1000);
+        NoErrors();
+    }
 }
