@@ -1179,7 +1179,7 @@ public abstract class cBasePlayer : MonoBehaviour
                     {
                         MotorControler(FirstWheel, FirstWheel_Rigidbody2D, 0, false, false, this.GasResponseTime);
                     }
-                    MotorControler(SecondWheel, FirstWheel_Rigidbody2D, MaxMotorSpeed, true, false, this.GasResponseTime);
+                    MotorControler(SecondWheel, SecondWheel_Rigidbody2D, MaxMotorSpeed, true, false, this.GasResponseTime);
                 }
             }
             else
@@ -1216,7 +1216,7 @@ public abstract class cBasePlayer : MonoBehaviour
                             MotorControler(FirstWheel, FirstWheel_Rigidbody2D, 0, false, false, this.GasResponseTime);
                         }
                     }
-                    MotorControler(SecondWheel, FirstWheel_Rigidbody2D, this.Pure_MaxMotorSpeed, true, false, this.GasResponseTime);                    
+                    MotorControler(SecondWheel, SecondWheel_Rigidbody2D, this.Pure_MaxMotorSpeed, true, false, this.GasResponseTime);                    
                 }
             }
         }

@@ -1,5 +1,6 @@
 using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -75,6 +76,70 @@ public class RunTests : TestWorld
         cMagnetPickedUp magnet = Assert.Single(RunScene.Active<cMagnetPickedUp>());
         Assert.InRange(magnet.transform.position.x, end - 1000, end);
         Assert.Contains(RunScene.Active<cGoldPickedUp>(), g => g.transform.position.x > end - 1000);
+        NoErrors();
+    }
+
+    static PointerEventData Swipe(float _FromY, float _ToY)
+    {
+        return new PointerEventData { pressPosition = new Vector2(100, _FromY), position = new Vector2(100, _ToY) };
+    }
+
+    [Fact]
+    public void PedalsSetTheWheelMotorsAndASwipeShiftsTheManualGear()
+    {
+        RunScene run = StartRun(false);
+        cBasePlayer car = GameGraph.PlayerController;
+        Text gear = run.Hud("IndicatorPanel/GearText");
+        Assert.True(gear.gameObject.activeSelf);
+
+        run.Gas.OnPointerDown(Swipe(100, 100));
+        EngineHost.RunFrame();
+        Assert.Equal("1", gear.text);
+        Assert.True(car.SecondWheel.useMotor);
+        Assert.True(car.SecondWheel.motor.motorSpeed < 0);
+        // A swipe up on release shifts up; a sideways one does nothing; a swipe down shifts down.
+        run.Gas.OnPointerUp(Swipe(100, 200));
+        EngineHost.RunFrame();
+        Assert.Equal("2", gear.text);
+        Assert.False(car.SecondWheel.useMotor || car.FirstWheel.useMotor);
+        Assert.True(GearSoundController.Instance.GetComponent<AudioSource>().isPlaying);
+        run.Gas.OnPointerDown(Swipe(100, 100));
+        run.Gas.OnPointerUp(new PointerEventData { pressPosition = new Vector2(100, 100), position = new Vector2(300, 100) });
+        Assert.Equal("2", gear.text);
+        run.Gas.OnPointerDown(Swipe(200, 200));
+        run.Gas.OnPointerUp(Swipe(200, 100));
+        Assert.Equal("1", gear.text);
+
+        // The brake at a standstill is reverse; the rear motor follows its own wheel, not the
+        // front one that already spins backward.
+        car.FirstWheel_Rigidbody2D.angularVelocity = 1000;
+        run.Brake.OnPointerDown(new PointerEventData());
+        EngineHost.RunFrame();
+        Assert.Equal("R", gear.text);
+        Assert.True(car.SecondWheel.useMotor);
+        Assert.True(car.SecondWheel.motor.motorSpeed > 0);
+        run.Brake.OnPointerUp(new PointerEventData());
+        EngineHost.RunFrame();
+        Assert.False(car.SecondWheel.useMotor);
+        NoErrors();
+    }
+
+    [Fact]
+    public void BrakeReverseReleasesTheRearMotorByTheRearWheelsOwnSpin()
+    {
+        RunScene run = StartRun();
+        cBasePlayer car = GameGraph.PlayerController;
+        // Automatic gears: below speed 5 the brake drives the rear wheel backward, unless that
+        // wheel already spins backward faster than asked.
+        car.FirstWheel_Rigidbody2D.angularVelocity = 1000;
+        run.Brake.OnPointerDown(new PointerEventData());
+        Assert.True(car.SecondWheel.useMotor);
+        Assert.True(car.SecondWheel.motor.motorSpeed > 0);
+
+        car.FirstWheel_Rigidbody2D.angularVelocity = 0;
+        car.SecondWheel_Rigidbody2D.angularVelocity = 1000;
+        run.Brake.OnPointerDown(new PointerEventData());
+        Assert.False(car.SecondWheel.useMotor);
         NoErrors();
     }
 }
