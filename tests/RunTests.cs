@@ -142,4 +142,40 @@ public class RunTests : TestWorld
         Assert.False(car.SecondWheel.useMotor);
         NoErrors();
     }
+
+    [Fact]
+    public void MetersFromTheCarsXRaiseTheBestsAndShowNewRecordOnce()
+    {
+        StartGame();
+        GameGraph.Setting.MeterMultiply = 1.5;
+        GroundFactoryGraph.GetFactoryByID(GroundIDs.Land).GroundData.BestMeter = 50;
+        RunScene run = RunScene.Open(true);
+        EngineHost.RunFrames(2);
+        Assert.Equal("1.5 X", run.Hud("ScorePanel/MultiplyText").text);
+
+        // 600 units past the start are 60 m, times 1.5.
+        RunScene.MoveTo(2700);
+        EngineHost.RunFrames(10);
+        Assert.Equal(90, GameGraph.ScoreMeter);
+        Assert.Equal(90, GameGraph.CarGroundMaxScore.BestMeter);
+        Assert.Equal(90, GameGraph.GroundFactory.GroundData.BestMeter);
+        Assert.Equal("90m", run.Hud("ScorePanel/CurrentScore").text);
+        Assert.Equal("/ 90m", run.Hud("ScorePanel/CarBestScore").text);
+        Assert.Equal(" : 90m )", run.Hud("ScorePanel/BestScorePanel/BestScore").text);
+        GameMessage message = Assert.Single(Object.FindObjectsOfType<GameMessage>());
+        Assert.Equal("New Record", message.transform.Find("Text").GetComponent<Text>().text);
+
+        // Gone after two seconds; a further record in the same run shows none; driving back
+        // keeps the best.
+        EngineHost.RunFrames(130);
+        RunScene.MoveTo(3100);
+        EngineHost.RunFrames(10);
+        Assert.Equal(150, GameGraph.GroundFactory.GroundData.BestMeter);
+        Assert.Empty(Object.FindObjectsOfType<GameMessage>());
+        RunScene.MoveTo(2500);
+        EngineHost.RunFrames(10);
+        Assert.Equal("60m", run.Hud("ScorePanel/CurrentScore").text);
+        Assert.Equal(150, GameGraph.ScoreMeter);
+        NoErrors();
+    }
 }
