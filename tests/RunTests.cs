@@ -178,4 +178,73 @@ public class RunTests : TestWorld
         Assert.Equal(150, GameGraph.ScoreMeter);
         NoErrors();
     }
+
+    /// <summary>The car turned through the given angles in the air, held a quarter of a second at each.</summary>
+    static void TurnInAir(params float[] _Angles)
+    {
+        foreach (float z in _Angles) {
+            RunScene.Turn(z);
+            EngineHost.RunFrames(15);
+        }
+    }
+
+    [Fact]
+    public void FlipsCountedApartInAndOutOfFireModeAndAirTimePaysGold()
+    {
+        RunScene run = StartRun();
+        long gold = GameGraph.Gold.Gold;
+        Text flipText = Object.FindObjectOfType<FlipTextControllerScript>().GetComponent<Text>();
+        Text airText = Object.FindObjectOfType<AirTimeTextControllerScript>().GetComponent<Text>();
+        RunScene.RunFrames(30, true, true);
+
+        // A flip forward in the air, then down on the ground again.
+        TurnInAir(135, 225, 0);
+        Assert.Equal("Flip", flipText.text);
+        Assert.StartsWith("Air Time\n+", airText.text);
+        RunScene.RunFrames(60, true, true);
+        Assert.Equal(1, GameGraph.MaxFlipSameTime);
+        long firstJump = GameGraph.MaxAirPrice;
+        Assert.True(firstJump >= 25);
+
+        // A back flip in fire mode.
+        RunScene.RunFrames(1000, true, true);
+        Assert.True(GameGraph.PlayerController.IsGhostDriver);
+        TurnInAir(225, 135, 0);
+        Assert.Equal("Back Flip", flipText.text);
+        RunScene.RunFrames(60, true, true);
+
+        Assert.Equal(1, GameGraph.TotalFlipCount);
+        Assert.Equal(1, GameGraph.NoGhostDriverTotalFlip);
+        Assert.Equal(0, GameGraph.InGhostDriverTotalFlip);
+        Assert.Equal(1, GameGraph.TotalBackFlipCount);
+        Assert.Equal(0, GameGraph.NoGhostDriverTotalBackFlip);
+        Assert.Equal(1, GameGraph.InGhostDriverTotalBackFlip);
+        Assert.Equal(1, GameGraph.InGhostDriverMaxBackFlipCountSameTime);
+        Assert.Equal(2, GameGraph.TotalAirTimeCount);
+        Assert.Equal(firstJump, GameGraph.NoGhostDriverTotalAirPrice);
+        Assert.True(GameGraph.InGhostDriverTotalAirPrice >= 25);
+        Assert.Equal(GameGraph.TotalAirPrice, GameGraph.NoGhostDriverTotalAirPrice + GameGraph.InGhostDriverTotalAirPrice);
+        Assert.Equal(GameGraph.TotalAirPrice, GameGraph.TakenGold);
+        Assert.Equal(gold + GameGraph.TakenGold, GameGraph.Gold.Gold);
+        NoErrors();
+    }
+
+    [Fact]
+    public void AFlipCountsOnlyOnceTheCarIsBackInTheUprightHalf()
+    {
+        StartRun();
+        RunScene.RunFrames(30, true, true);
+        // Forward up to 270, one degree short of the upright half, and back down the same way.
+        TurnInAir(135, 225, 270, 135, 0);
+        Assert.Equal(0, GameGraph.TotalFlipCount);
+        TurnInAir(135, 225, 271);
+        Assert.Equal(1, GameGraph.TotalFlipCount);
+        // Backward down to 91 and back; then down to 90.
+        TurnInAir(0, 225, 135, 91, 225, 0);
+        Assert.Equal(0, GameGraph.TotalBackFlipCount);
+        TurnInAir(225, 135, 90);
+        Assert.Equal(1, GameGraph.TotalBackFlipCount);
+        Assert.Equal(1, GameGraph.TotalFlipCount);
+        NoErrors();
+    }
 }
