@@ -247,4 +247,67 @@ public class RunTests : TestWorld
         Assert.Equal(1, GameGraph.TotalFlipCount);
         NoErrors();
     }
+
+    [Fact]
+    public void CoinsAddGoldCansRefillAndTheBarShowsTheFuelAndTheNextCan()
+    {
+        RunScene run = StartRun();
+        Collider2D car = RunScene.Body.GetComponent<BoxCollider2D>();
+        long gold = GameGraph.Gold.Gold;
+        cGoldPickedUp coin = RunScene.Active<cGoldPickedUp>()[0];
+        EngineHost.Send(coin.gameObject, "OnTriggerEnter2D", car);
+        EngineHost.Send(coin.gameObject, "OnTriggerEnter2D", car);
+        Assert.Equal(gold + coin.Gold, GameGraph.Gold.Gold);
+        Assert.Equal(UIUtils.GoldToString(gold + coin.Gold), run.Hud("GoldPanel/Text").text);
+        Assert.True(EngineHost.RunUntil(() => !coin.gameObject.activeSelf, 200));
+
+        // A quarter of the 40 s tank gone after 10 s; the can 265 m ahead is too far to show.
+        EngineHost.RunUntil(() => Time.time - GameGraph.SingleInstance.ReloadedFuelTime >= 10, 1000);
+        Assert.InRange(run.FuelBar.Progress, 74f, 75.5f);
+        Assert.InRange(((RectTransform)run.FuelBar.transform.Find("Bar")).sizeDelta.x, 223, 227);
+        Text meters = run.FuelBar.transform.Find("FuelMeterText").GetComponent<Text>();
+        Assert.False(meters.gameObject.activeSelf);
+        RunScene.MoveTo(3900);
+        EngineHost.RunFrames(10);
+        Assert.Equal("85m", meters.text);
+        Assert.True(meters.gameObject.activeSelf);
+
+        cFuelPickedUp can = Assert.Single(RunScene.Active<cFuelPickedUp>());
+        EngineHost.Send(can.gameObject, "OnTriggerEnter2D", car);
+        EngineHost.RunFrames(10);
+        Assert.True(run.FuelBar.Progress > 99);
+        Assert.True(FuelPickedUpSoundController.Instance.GetComponent<AudioSource>().isPlaying);
+        Assert.True(EngineHost.RunUntil(() => !can.gameObject.activeSelf, 200));
+        EngineHost.RunFrames(10);
+        Assert.False(meters.gameObject.activeSelf);
+        NoErrors();
+    }
+
+    /// <summary>Drives on the ground until the given seconds have passed since the tank was filled.</summary>
+    static void DriveUntilFuelTime(float _Seconds)
+    {
+        while (Time.time - GameGraph.SingleInstance.ReloadedFuelTime < _Seconds) RunScene.RunFrames(1, true, true);
+    }
+
+    [Fact]
+    public void AnEmptyTankLetsTheCarCoastFourSecondsBeforeTheRunEnds()
+    {
+        RunScene run = StartRun();
+        DriveUntilFuelTime(41);
+        Assert.True(run.FuelBar.Progress < 0);
+        Assert.Equal(0, ((RectTransform)run.FuelBar.transform.Find("Bar")).sizeDelta.x);
+        run.Gas.OnPointerDown(new PointerEventData());
+        EngineHost.RunFrame();
+        Assert.False(GameGraph.PlayerController.SecondWheel.useMotor);
+        run.Gas.OnPointerUp(new PointerEventData());
+
+        DriveUntilFuelTime(43.9f);
+        Assert.False(GameGraph.OutOfFuel_Dead);
+        Assert.False(run.UseKey.transform.Find("SubPanel").gameObject.activeSelf);
+        DriveUntilFuelTime(44.2f);
+        Assert.True(GameGraph.OutOfFuel_Dead);
+        Assert.True(run.UseKey.transform.Find("SubPanel").gameObject.activeSelf);
+        Assert.Equal("Out Of Fuel", run.UseKey.transform.Find("SubPanel/Panel/Text").GetComponent<Text>().text);
+        NoErrors();
+    }
 }
