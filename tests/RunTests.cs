@@ -310,4 +310,31 @@ public class RunTests : TestWorld
         Assert.Equal("Out Of Fuel", run.UseKey.transform.Find("SubPanel/Panel/Text").GetComponent<Text>().text);
         NoErrors();
     }
+
+    [Fact]
+    public void TheFlameWatchTurnsTheCarToFireModeValuesInTheLastQuarterOfItsCycle()
+    {
+        RunScene run = StartRun();
+        cBasePlayer car = GameGraph.PlayerController;
+        float start = run.FlameWatch.FlameTimer;
+        while (Time.time - start < 14.8f) RunScene.RunFrames(1, true, true);
+        Assert.False(car.IsGhostDriver);
+        Assert.Equal(1500f, car.Pure_MaxMotorSpeed);
+
+        // At three quarters of the 20 s cycle: the fire-mode ratios of the Jeep (speed 1.3, torque 1.5).
+        Assert.True(EngineHost.RunUntil(() => car.IsGhostDriver, 30));
+        Assert.Equal(1950f, car.Pure_MaxMotorSpeed, 2);
+        Assert.Equal(97500f, car.SecondWheel.motor.maxMotorTorque);
+        Assert.True(run.Ghost.GetComponent<Image>().color.a > 0.9f);
+        Assert.True(GhostDriverMusicController.Instance.GetComponent<AudioSource>().isPlaying);
+
+        // And back at the end of the cycle.
+        while (Time.time - start < 19.8f) RunScene.RunFrames(1, true, true);
+        Assert.True(car.IsGhostDriver);
+        Assert.True(EngineHost.RunUntil(() => !car.IsGhostDriver, 30));
+        Assert.Equal(1500f, car.Pure_MaxMotorSpeed);
+        Assert.Equal(65000f, car.SecondWheel.motor.maxMotorTorque);
+        Assert.Equal(0f, run.Ghost.GetComponent<Image>().color.a);
+        NoErrors();
+    }
 }
