@@ -337,4 +337,59 @@ public class RunTests : TestWorld
         Assert.Equal(0f, run.Ghost.GetComponent<Image>().color.a);
         NoErrors();
     }
+
+    [Fact]
+    public void RocketFiresWhilePressedStudsRaiseTheGripAndAMagnetPullsThingsNearTheCar()
+    {
+        StartGame();
+        // Bought on the skill page: the rocket by a video, the studded wheels with gold.
+        GameGraph.IsBought_Rocket = true;
+        GameGraph.IsBought_ThornyWheel = true;
+        RunScene run = RunScene.Open(true);
+        EngineHost.RunFrames(2);
+        cBasePlayer car = GameGraph.PlayerController;
+        EllipsoidParticleEmitter flame = RunScene.Body.transform.Find("Rocket/fx_flame").GetComponent<EllipsoidParticleEmitter>();
+        Assert.True(flame.transform.parent.gameObject.activeSelf);
+
+        run.Rocket.OnPointerDown(new PointerEventData());
+        EngineHost.RunFrame();
+        Assert.Equal(new Vector2(100000, 0), car.BodyConstantForce2D.relativeForce);
+        Assert.Equal(new Vector2(-12, -12), car.BodyRigidbody2D.centerOfMass);
+        Assert.True(flame.emit);
+        Assert.True(RocketSoundController.Instance.GetComponent<AudioSource>().isPlaying);
+        run.Rocket.OnPointerUp(new PointerEventData());
+        Assert.Equal(Vector2.zero, car.BodyConstantForce2D.relativeForce);
+        Assert.Equal(car.GetCenterOffMass(), car.BodyRigidbody2D.centerOfMass);
+        Assert.False(flame.emit);
+
+        // Studs out: the wheels' grip gets the button's increment; in again: back.
+        Transform studs = RunScene.Car.Find("SecondWheel/Studs");
+        PhysicsMaterial2D grip = car.SecondWheel_CircleCollider2D.sharedMaterial;
+        run.Thorny.OnPointerDown(new PointerEventData());
+        Assert.Equal(1f, studs.localScale.x);
+        Assert.Equal(car.Pure_WheelFriction + 1, grip.friction);
+        run.Thorny.OnPointerDown(new PointerEventData());
+        Assert.Equal(0.5f, studs.localScale.x);
+        Assert.Equal(car.Pure_WheelFriction, grip.friction);
+
+        // A magnet on the track taken: coins and cans within 200 units come to the car.
+        Vector3 at = RunScene.Body.transform.position;
+        GameObject coin = RunScene.Active<cGoldPickedUp>()[0].gameObject;
+        GameObject farCoin = RunScene.Active<cGoldPickedUp>()[1].gameObject;
+        GameObject can = RunScene.Active<cFuelPickedUp>()[0].gameObject;
+        coin.transform.position = at + new Vector3(150, 0, 490);
+        farCoin.transform.position = at + new Vector3(250, 0, 490);
+        can.transform.position = at + new Vector3(0, 150, 490);
+        EngineHost.RunFrames(5);
+        Assert.Equal(at.x + 150, coin.transform.position.x, 1);
+        GameObject magnet = MagnetPooling.Manager.CreateMagnet(at + new Vector3(20, 0, 490));
+        EngineHost.Send(magnet, "OnTriggerEnter2D", RunScene.Body.GetComponent<BoxCollider2D>());
+        Assert.False(magnet.activeSelf);
+        Assert.True(car.HasMagnet);
+        EngineHost.RunFrames(60);
+        Assert.InRange(coin.transform.position.x - at.x, 0, 20);
+        Assert.InRange(can.transform.position.y - at.y, 0, 20);
+        Assert.Equal(at.x + 250, farCoin.transform.position.x, 1);
+        NoErrors();
+    }
 }
