@@ -20,6 +20,7 @@ public class RunScene
     public FlameWatchController FlameWatch;
     public RestartTextScript Restart;
     public GhostEffect Ghost;
+    public GameObject EndPanel;
 
     readonly List<GameObject> mObjects = new List<GameObject>();
 
@@ -56,6 +57,8 @@ public class RunScene
         Add("VideoScript", typeof(VideoScript));
         Add("FacebookManager", typeof(FacebookManager));
         Canvas = Add("Canvas", typeof(Canvas));
+        EndPanel = Add("EndGamePanel");
+        EndPanel.tag = "EndGamePanel";
 
         FuelBar = Add("FuelProgressBar", typeof(cFuelProgressBar)).GetComponent<cFuelProgressBar>();
         ((RectTransform)FuelBar.transform.Find("Bar")).sizeDelta = new Vector2(300, 30);

@@ -46,6 +46,7 @@ public class RunTests : TestWorld
         Assert.Equal("12,345", run.Hud("GoldPanel/Text").text);
         Assert.Equal("0m", run.Hud("ScorePanel/CurrentScore").text);
         Assert.False(run.Canvas.transform.Find("IndicatorPanel/GearText").gameObject.activeSelf);
+        Assert.False(run.EndPanel.activeSelf);
         NoErrors();
     }
 
@@ -390,6 +391,134 @@ public class RunTests : TestWorld
         Assert.InRange(coin.transform.position.x - at.x, 0, 20);
         Assert.InRange(can.transform.position.y - at.y, 0, 20);
         Assert.Equal(at.x + 250, farCoin.transform.position.x, 1);
+        NoErrors();
+    }
+
+    /// <summary>A stamp image as its asset holds it: clear but for a coloured 10 pixel corner.</summary>
+    static void Stamp(string _Path, Color _Color)
+    {
+        Texture2D stamp = (Texture2D)Resources.Load(_Path, typeof(Texture2D));
+        Color[] pixels = stamp.GetPixels();
+        for (int i = 0; i < pixels.Length; i++) pixels[i] = i % stamp.width < 10 && i / stamp.width < 10 ? _Color : Color.clear;
+        stamp.SetPixels(pixels);
+    }
+
+    static void HeadDown()
+    {
+        GameObject ground = Object.FindObjectOfType<cFreeMeshController>().gameObject;
+        EngineHost.Send(RunScene.Car.Find("Human/Head").gameObject, "OnCollisionEnter2D", new Collision2D(ground));
+    }
+
+    static void DriveUntil(System.Func<bool> _Condition)
+    {
+        for (int i = 0; i < 1000 && !_Condition(); i++) RunScene.RunFrames(1, true, true);
+        Assert.True(_Condition());
+    }
+
+    [Fact]
+    public void DeathAsksForAKeyYesContinuesNoEndsTheRunWithPhotoResultsAndRecords()
+    {
+        StartGame();
+        Stamp("Images/UI/Muhur_Share_en", new Color(1, 0, 0));
+        Stamp("Images/UI/Muhur_Share_android", new Color(0, 0, 1));
+        RunScene run = RunScene.Open(true);
+        EngineHost.RunFrames(2);
+        long gold = GameGraph.Gold.Gold;
+        Rigidbody2D head = RunScene.Car.Find("Human/Head").GetComponent<Rigidbody2D>();
+        RunScene.MoveTo(2600);
+        RunScene.RunFrames(300, true, true);
+
+        HeadDown();
+        Transform prompt = run.UseKey.transform.Find("SubPanel");
+        Assert.True(prompt.gameObject.activeSelf);
+        Assert.Equal("Driver Down", prompt.Find("Panel/Text").GetComponent<Text>().text);
+        Assert.Equal("Continue ? (10)", prompt.Find("Text").GetComponent<Text>().text);
+        run.UseKey.Yes();
+        Assert.False(prompt.gameObject.activeSelf);
+        Assert.Equal(9, cSettingEntity.GetSettingEntity().KeyCount);
+        Assert.Equal(1, cStatisticEntity.GetStatisticEntity().UsedKeyCount);
+        Assert.False(GameGraph.NeckFliped_Dead || GameGraph.IsDead);
+        Assert.True(GameGraph.PlayerController.ReLiveStarted);
+        Assert.Equal(0.4f, head.mass);
+        RunScene.RunFrames(5, true, true);
+        Assert.True(run.FuelBar.Progress > 99);
+
+        // Down again after the two seconds of revival; this time no.
+        RunScene.RunFrames(130, true, true);
+        HeadDown();
+        Assert.Equal("Continue ? (9)", prompt.Find("Text").GetComponent<Text>().text);
+        run.UseKey.No();
+        Assert.Equal(3f, head.mass);
+        Assert.False(RunScene.Car.Find("Human/HumanBody").GetComponent<SpringJoint2D>().enabled);
+        DriveUntil(() => GameGraph.ScreenShotTaken);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal("50m", run.Hud("ForCamera/ScoreMeter").text);
+
+        cStatisticEntity statistics = cStatisticEntity.GetStatisticEntity();
+        Assert.Equal(50, statistics.ScoreMeter);
+        Assert.Equal(1, statistics.NeckFliped_DeadCount);
+        Assert.Equal(1, statistics.UsedKeyCount);
+        Assert.Equal(2500L, statistics.TakenGold);
+        Assert.Equal(gold + 2500, cGoldEntity.GetGoldEntity().Gold);
+        Assert.Equal(50, cCarGroundScoreEntity.GetByCarIDAndGroundID(CarIDs.Jeep.ID, GroundIDs.Land.ID).BestMeter);
+        Assert.Equal(50, cGroundEntity.GetEntityByID(GroundIDs.Land.ID).BestMeter);
+
+        // The photo: the screen drawn into the frame 50 pixels in, the stamp in the corner.
+        byte[] jpeg = File.ReadAllBytes(Path.Combine(DataPath, "share.jpg"));
+        Assert.Equal(new byte[] { 0xFF, 0xD8 }, jpeg[0..2]);
+        Assert.Equal(new byte[] { 0xFF, 0xD9 }, jpeg[^2..]);
+        Assert.NotEqual(new Texture2D(128, 128).EncodeToJPG(), jpeg);
+        Texture2D photo = GameGraph.ScreenShotTexture;
+        Assert.Equal(new Color(1, 0, 0), photo.GetPixel(5, 5));
+        Assert.Equal(Color.white, photo.GetPixel(30, 30));
+        Assert.Equal(new Color(0, 0, 0), photo.GetPixel(100, 100));
+
+        // The end panel, then the result lines one after another.
+        string[] order = { "ViaDeadTextScript", "DistanceTextScript", "TakenGoldTextScript", "AirTimeTextScript",
+            "BackFlipTextScript", "FlipTextScript", "NeckFlipedTextScript", "RestartText" };
+        System.Collections.Generic.List<string> shown = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 300; i++) {
+            EngineHost.RunFrame();
+            foreach (string name in order)
+                if (!shown.Contains(name) && GameObject.Find(name).GetComponent<Text>().text != "") shown.Add(name);
+        }
+        Assert.True(run.EndPanel.activeSelf);
+        Assert.Same(photo, run.EndPanel.transform.Find("EndImage").GetComponent<Image>().sprite.texture);
+        Assert.Equal(order, shown);
+        Assert.Equal("Driver Down", GameObject.Find("ViaDeadTextScript").GetComponent<Text>().text);
+        Assert.Equal("Distance : 50m", GameObject.Find("DistanceTextScript").GetComponent<Text>().text);
+        Assert.Equal("+2,500 Coins", GameObject.Find("TakenGoldTextScript").GetComponent<Text>().text);
+        Assert.Equal("Neck Fliped : +2,500", GameObject.Find("NeckFlipedTextScript").GetComponent<Text>().text);
+        Assert.Equal("Continue", run.Restart.GetComponent<Text>().text);
+        NoErrors();
+    }
+
+    [Fact]
+    public void WithNoKeyLeftDeathEndsTheRunWithoutAsking()
+    {
+        StartGame();
+        GameGraph.Setting.KeyCount = 1;
+        GameGraph.Setting.Save();
+        RunScene run = RunScene.Open(true);
+        EngineHost.RunFrames(2);
+        Transform prompt = run.UseKey.transform.Find("SubPanel");
+        RunScene.RunFrames(30, true, true);
+        HeadDown();
+        run.UseKey.Yes();
+        Assert.Equal(0, cSettingEntity.GetSettingEntity().KeyCount);
+        Assert.False(GameGraph.IsDead);
+
+        RunScene.RunFrames(130, true, true);
+        HeadDown();
+        Assert.False(prompt.gameObject.activeSelf);
+        Assert.True(GameGraph.IsDead);
+        // A late press on the hidden prompt changes nothing.
+        run.UseKey.Yes();
+        Assert.True(GameGraph.IsDead);
+        DriveUntil(() => GameGraph.ScreenShotTaken);
+        Assert.Equal(0, cSettingEntity.GetSettingEntity().KeyCount);
+        Assert.Equal(1, cStatisticEntity.GetStatisticEntity().UsedKeyCount);
+        Assert.Equal(1, cStatisticEntity.GetStatisticEntity().NeckFliped_DeadCount);
         NoErrors();
     }
 }
