@@ -521,4 +521,33 @@ public class RunTests : TestWorld
         Assert.Equal(1, cStatisticEntity.GetStatisticEntity().NeckFliped_DeadCount);
         NoErrors();
     }
+
+    [Fact]
+    public void ContinueAfterTheResultsGoesToTheUpgradePageWithRecordsSavedAndTimeRunning()
+    {
+        StartGame();
+        GameGraph.Setting.KeyCount = 0;
+        RunScene run = RunScene.Open(true);
+        EngineHost.RunFrames(2);
+        long gold = GameGraph.Gold.Gold;
+        RunScene.MoveTo(2400);
+        RunScene.RunFrames(30, true, true);
+        HeadDown();
+        DriveUntil(() => GameGraph.ScreenShotTaken);
+        EngineHost.RunFrames(300);
+        Assert.Equal("Continue", run.Restart.GetComponent<Text>().text);
+        Assert.Equal(0f, Time.timeScale);
+
+        run.Restart.OnPointerDown(new PointerEventData());
+        EngineHost.RunFrame();
+        Assert.Equal("CarUpgradePage2Scene", Application.loadedLevelName);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(GameGraph.SingleInstance);
+        Assert.True(EnteranceMusicController.Instance.GetComponent<AudioSource>().isPlaying);
+        Assert.False(GameMusicController.Instance.GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(gold + 2500, cGoldEntity.GetGoldEntity().Gold);
+        Assert.Equal(30, cCarGroundScoreEntity.GetByCarIDAndGroundID(CarIDs.Jeep.ID, GroundIDs.Land.ID).BestMeter);
+        Assert.Equal(30, cGroundEntity.GetEntityByID(GroundIDs.Land.ID).BestMeter);
+        NoErrors();
+    }
 }
