@@ -6,10 +6,12 @@ using Xunit;
 
 public class RunTests : TestWorld
 {
-    /// <summary>The game started, then the run scene opened with a Jeep on Land and its first frames run.</summary>
-    static RunScene StartRun(bool _AutomaticGear = true)
+    /// <summary>The game started, what the menus leave set, then the run scene opened with a Jeep on
+    /// Land and its first frames run.</summary>
+    static RunScene StartRun(bool _AutomaticGear = true, System.Action _Menus = null)
     {
         StartGame();
+        if (_Menus != null) _Menus();
         RunScene run = RunScene.Open(_AutomaticGear);
         EngineHost.RunFrames(2);
         return run;
@@ -23,14 +25,14 @@ public class RunTests : TestWorld
     [Fact]
     public void RunStartsWithGravityGroundCarFromItsLevelsFullTankAndHud()
     {
-        StartGame();
-        cCarEntity jeep = CarFactoryGraph.GetFactoryByID(CarIDs.Jeep).CarData;
-        jeep.CurrentMotorSpeed_Level = 11;
-        jeep.CurrentFuelTankSecond_Level = 3;
-        jeep.Save();
-        GameGraph.Gold.Gold = 12345;
-        RunScene run = RunScene.Open(true);
-        EngineHost.RunFrames(10);
+        RunScene run = StartRun(true, () => {
+            cCarEntity jeep = CarFactoryGraph.GetFactoryByID(CarIDs.Jeep).CarData;
+            jeep.CurrentMotorSpeed_Level = 11;
+            jeep.CurrentFuelTankSecond_Level = 3;
+            jeep.Save();
+            GameGraph.Gold.Gold = 12345;
+        });
+        EngineHost.RunFrames(8);
 
         Assert.Equal(new Vector2(0, -13), Physics2D.gravity);
         // Six segments of 1000 units from x 0, each joint 0.01 short.
@@ -147,11 +149,10 @@ public class RunTests : TestWorld
     [Fact]
     public void MetersFromTheCarsXRaiseTheBestsAndShowNewRecordOnce()
     {
-        StartGame();
-        GameGraph.Setting.MeterMultiply = 1.5;
-        GroundFactoryGraph.GetFactoryByID(GroundIDs.Land).GroundData.BestMeter = 50;
-        RunScene run = RunScene.Open(true);
-        EngineHost.RunFrames(2);
+        RunScene run = StartRun(true, () => {
+            GameGraph.Setting.MeterMultiply = 1.5;
+            GroundFactoryGraph.GetFactoryByID(GroundIDs.Land).GroundData.BestMeter = 50;
+        });
         Assert.Equal("1.5 X", run.Hud("ScorePanel/MultiplyText").text);
 
         // 600 units past the start are 60 m, times 1.5.
@@ -342,12 +343,11 @@ public class RunTests : TestWorld
     [Fact]
     public void RocketFiresWhilePressedStudsRaiseTheGripAndAMagnetPullsThingsNearTheCar()
     {
-        StartGame();
-        // Bought on the skill page: the rocket by a video, the studded wheels with gold.
-        GameGraph.IsBought_Rocket = true;
-        GameGraph.IsBought_ThornyWheel = true;
-        RunScene run = RunScene.Open(true);
-        EngineHost.RunFrames(2);
+        RunScene run = StartRun(true, () => {
+            // Bought on the skill page: the rocket by a video, the studded wheels with gold.
+            GameGraph.IsBought_Rocket = true;
+            GameGraph.IsBought_ThornyWheel = true;
+        });
         cBasePlayer car = GameGraph.PlayerController;
         EllipsoidParticleEmitter flame = RunScene.Body.transform.Find("Rocket/fx_flame").GetComponent<EllipsoidParticleEmitter>();
         Assert.True(flame.transform.parent.gameObject.activeSelf);
@@ -418,11 +418,10 @@ public class RunTests : TestWorld
     [Fact]
     public void DeathAsksForAKeyYesContinuesNoEndsTheRunWithPhotoResultsAndRecords()
     {
-        StartGame();
-        Stamp("Images/UI/Muhur_Share_en", new Color(1, 0, 0));
-        Stamp("Images/UI/Muhur_Share_android", new Color(0, 0, 1));
-        RunScene run = RunScene.Open(true);
-        EngineHost.RunFrames(2);
+        RunScene run = StartRun(true, () => {
+            Stamp("Images/UI/Muhur_Share_en", new Color(1, 0, 0));
+            Stamp("Images/UI/Muhur_Share_android", new Color(0, 0, 1));
+        });
         long gold = GameGraph.Gold.Gold;
         Rigidbody2D head = RunScene.Car.Find("Human/Head").GetComponent<Rigidbody2D>();
         RunScene.MoveTo(2600);
@@ -496,11 +495,10 @@ public class RunTests : TestWorld
     [Fact]
     public void WithNoKeyLeftDeathEndsTheRunWithoutAsking()
     {
-        StartGame();
-        GameGraph.Setting.KeyCount = 1;
-        GameGraph.Setting.Save();
-        RunScene run = RunScene.Open(true);
-        EngineHost.RunFrames(2);
+        RunScene run = StartRun(true, () => {
+            GameGraph.Setting.KeyCount = 1;
+            GameGraph.Setting.Save();
+        });
         Transform prompt = run.UseKey.transform.Find("SubPanel");
         RunScene.RunFrames(30, true, true);
         HeadDown();
@@ -525,10 +523,9 @@ public class RunTests : TestWorld
     [Fact]
     public void ContinueAfterTheResultsGoesToTheUpgradePageWithRecordsSavedAndTimeRunning()
     {
-        StartGame();
-        GameGraph.Setting.KeyCount = 0;
-        RunScene run = RunScene.Open(true);
-        EngineHost.RunFrames(2);
+        RunScene run = StartRun(true, () => {
+            GameGraph.Setting.KeyCount = 0;
+        });
         long gold = GameGraph.Gold.Gold;
         RunScene.MoveTo(2400);
         RunScene.RunFrames(30, true, true);
