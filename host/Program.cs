@@ -13,7 +13,7 @@ static class Program
         Directory.CreateDirectory(dataPath);
         EngineHost.Reset(dataPath);
         Database.Root = dataPath + "/";
-        Debug.Echo = true;
+        EngineHost.EchoLog = true;
         System.Console.WriteLine("Data folder: " + dataPath);
         System.Console.WriteLine("Records from an earlier start: " + Directory.GetFiles(dataPath, "Data*").Length + " tables");
 

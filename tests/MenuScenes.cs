@@ -96,7 +96,7 @@ public abstract class MenuScenes : TestWorld, System.IDisposable
     protected static void Tap(IPointerDownHandler _Target, float _X)
     {
         Vector2 point = new Vector2(_X, Screen.height / 2);
-        Input.mousePosition = point;
+        EngineHost.MousePosition = point;
         _Target.OnPointerDown(new PointerEventData { position = point, pressPosition = point });
         ((IPointerUpHandler)_Target).OnPointerUp(new PointerEventData { position = point, pressPosition = point });
     }
@@ -105,10 +105,10 @@ public abstract class MenuScenes : TestWorld, System.IDisposable
     protected static void Drag(IPointerDownHandler _Target, float _Distance)
     {
         Vector2 from = new Vector2(Screen.width / 2f, Screen.height / 2), to = new Vector2(from.x + _Distance, from.y);
-        Input.mousePosition = from;
+        EngineHost.MousePosition = from;
         _Target.OnPointerDown(new PointerEventData { position = from, pressPosition = from });
         EngineHost.RunFrame();
-        Input.mousePosition = to;
+        EngineHost.MousePosition = to;
         EngineHost.RunFrames(2);
         ((IPointerUpHandler)_Target).OnPointerUp(new PointerEventData { position = to, pressPosition = from });
         EngineHost.RunFrames(60);

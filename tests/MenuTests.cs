@@ -199,7 +199,7 @@ public class MenuTests : MenuScenes
         exit.Yes();
         float time = Time.time;
         EngineHost.RunFrames(5);
-        Assert.True(Application.IsQuitting);
+        Assert.True(EngineHost.HasQuit);
         Assert.Equal(time, Time.time);
     }
 

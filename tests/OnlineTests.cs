@@ -131,7 +131,7 @@ public class OnlineTests : TestWorld, IDisposable
         bool failed = false;
         ActionGraph.GetApiVersion(null, delegate { failed = true; });
         Assert.True(failed);
-        Assert.DoesNotContain(Debug.Lines, l => l.StartsWith("Exception"));
+        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
     }
 
     [Fact]
@@ -258,6 +258,6 @@ public class OnlineTests : TestWorld, IDisposable
         Assert.Equal(1, interstitial.ShowCount);
         Assert.False(interstitial.IsLoaded());
         Assert.NotNull(GameGraph.PlayerController);
-        Assert.DoesNotContain(Debug.Lines, l => l.StartsWith("Exception"));
+        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
     }
 }

@@ -19,7 +19,7 @@ public class RunTests : TestWorld
 
     static void NoErrors()
     {
-        Assert.DoesNotContain(Debug.Lines, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
     }
 
     [Fact]

@@ -98,7 +98,7 @@ namespace UnityEngine
     {
         internal static string sDataPath;
         public static string loadedLevelName { get; internal set; }
-        public static bool IsQuitting { get; internal set; }
+        internal static bool IsQuitting;
         public static int targetFrameRate;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string persistentDataPath {
@@ -142,7 +142,7 @@ namespace UnityEngine
     public static class Input
     {
         internal static HashSet<KeyCode> sKeysDown = new HashSet<KeyCode>();
-        public static Vector3 mousePosition;
+        public static Vector3 mousePosition { get; internal set; }
         public static bool GetKeyDown(KeyCode _Key) { return sKeysDown.Contains(_Key); }
         internal static void EndFrame() { sKeysDown.Clear(); }
     }
@@ -156,8 +156,8 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static List<string> Lines = new List<string>();
-        public static bool Echo;
+        internal static List<string> Lines = new List<string>();
+        internal static bool Echo;
         public static void Log(object _Message)
         {
             string line = _Message == null ? "Null" : _Message.ToString();

@@ -26,6 +26,14 @@ namespace UnityEngine
             AndroidJavaCall.Recorded.Clear();
         }
 
+        /// <summary>The engine's log: every Debug.Log line since the reset, exceptions of scripts among them.</summary>
+        public static System.Collections.Generic.List<string> Log { get { return Debug.Lines; } }
+        /// <summary>When set, each log line is also printed.</summary>
+        public static bool EchoLog { set { Debug.Echo = value; } }
+
+        /// <summary>True once the game called Application.Quit.</summary>
+        public static bool HasQuit { get { return Application.IsQuitting; } }
+
         public static void RunFrame() { World.RunFrame(); }
 
         /// <summary>Runs up to the given number of frames; stops early once the game has quit.</summary>
@@ -43,6 +51,9 @@ namespace UnityEngine
             }
             return _Condition();
         }
+
+        /// <summary>Where the pointer is, in screen pixels.</summary>
+        public static Vector3 MousePosition { set { Input.mousePosition = value; } }
 
         /// <summary>The key counts as pressed down during the next frame.</summary>
         public static void PressKey(KeyCode _Key) { Input.sKeysDown.Add(_Key); }
