@@ -22,15 +22,6 @@ public class cRocketButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         gameObject.SetActive(GameGraph.IsBought_Rocket);
     }
 
-    void Update()
-    {
-        // Death lets go of the rocket, so a held button does not push the wreck.
-        if (InActive && GameGraph.IsDead)
-        {
-            Release();
-        }
-    }
-
     public void OnPointerDown(PointerEventData eventData)
     {
         if (GameGraph.IsBought_Rocket && !GameGraph.IsDead)
@@ -41,11 +32,6 @@ public class cRocketButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
     }
 
     public void OnPointerUp(PointerEventData eventData)
-    {
-        Release();
-    }
-
-    private void Release()
     {
         if (InActive)
         {
