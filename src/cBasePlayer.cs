@@ -1512,7 +1512,8 @@ public abstract class cBasePlayer : MonoBehaviour
         if (GameGraph.HasFuel())
         {
             // Braking to zero uses an enormous torque to lock the wheel. Every other call restores
-            // MaxMotorTorque, so the lock never outlives one brake call.
+            // the wheel's own share of MaxMotorTorque (the front wheel's is the four-matic ratio),
+            // so the lock never outlives one brake call.
             if (_Break && _Speed == 0)
             {
                 JointMotor2D _Motor = _Wheel.motor;
@@ -1525,7 +1526,7 @@ public abstract class cBasePlayer : MonoBehaviour
             {
                 JointMotor2D _Motor = _Wheel.motor;
                 _Motor.motorSpeed = _Speed;
-                _Motor.maxMotorTorque = MaxMotorTorque;
+                _Motor.maxMotorTorque = MaxMotorTorque * (_Wheel == FirstWheel ? FourMaticFrictionRatio : 1);
                 _Wheel.motor = _Motor;
                 _Wheel.useMotor = _UseMotor;
             }

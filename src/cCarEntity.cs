@@ -328,10 +328,8 @@ public class cCarEntity : cBaseEntity
     /// </summary>
     public float GetCurrentFuelTankTime()
     {
-        // All operands are int, so the step is truncated before it is multiplied. With the
-        // defaults 60, 180 and 15, the step is 120 / 14 = 8. Level 15 then gives 60 + 8 * 14 =
-        // 172. MaxFuelTankSecond_Level must be greater than 1, or the integer division throws
-        // DivideByZeroException.
-        return BaseFuelTankSecond + ((MaxFuelTankSecond - BaseFuelTankSecond) / (MaxFuelTankSecond_Level - 1)) * (CurrentFuelTankSecond_Level - 1);
+        // The step is a float, so the top level gives MaxFuelTankSecond. MaxFuelTankSecond_Level
+        // must be greater than 1.
+        return BaseFuelTankSecond + ((float)(MaxFuelTankSecond - BaseFuelTankSecond) / (MaxFuelTankSecond_Level - 1)) * (CurrentFuelTankSecond_Level - 1);
     }
 }

@@ -92,20 +92,18 @@ public class cCarGroundScoreEntity : cBaseEntity
 
 
     /// <summary>
-    /// Takes the ID of the last row in the list and adds one: a last ID of 7 gives 8. This assumes
-    /// GetAll returns rows with the highest ID last. An empty table gives 1.
+    /// Takes the highest ID in the table and adds one: a highest ID of 7 gives 8. GetAll lists the
+    /// rows in the table's order, not by ID. An empty table gives 1.
     /// </summary>
     public static int GetNewID()
     {
         List<cCarGroundScoreEntity> AllEntity = GetAll();
 
-        if (AllEntity.Count == 0)
+        int MaxID = 0;
+        for (int i = 0; i < AllEntity.Count; i++)
         {
-            return 1;
+            MaxID = Mathf.Max(MaxID, AllEntity[i].ID);
         }
-        else
-        {
-            return AllEntity[AllEntity.Count - 1].ID + 1;
-        }
+        return MaxID + 1;
     }
 }

@@ -2,10 +2,6 @@ using UnityEngine;
 public class cFreeMeshController : MonoBehaviour
 {
     bool MyActive;
-    void Start()
-    {
-        MyActive = false;
-    }
     public bool IsActive()
     {
         return MyActive;

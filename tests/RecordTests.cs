@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +20,15 @@ public class RecordTests : TestWorld
         read.Delete();
         Assert.Null(cAwardsEntity.GetEntityByID(5));
         Assert.Single(cBaseEntity.GetAll<cAwardsEntity>());
+    }
+
+    [Fact]
+    public void NewBestScoreRowTakesTheHighestIDPlusOne()
+    {
+        for (int car = 1; car <= 5; car++) cCarGroundScoreEntity.Add(car, 1);
+
+        EngineHost.Reset(DataPath);
+        Assert.Equal(new[] { 1, 2, 3, 4, 5 }, cCarGroundScoreEntity.GetAll().Select(e => e.ID).OrderBy(id => id));
     }
 
     [Fact]

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -42,7 +44,7 @@ public class RunTests : TestWorld
         Assert.Equal(2289f, GameGraph.PlayerController.Pure_MaxMotorSpeed);
         Assert.Equal(65000f, GameGraph.PlayerController.SecondWheel.motor.maxMotorTorque);
         // Tank level 3: 40 + (90 - 40) / 19 * 2 seconds.
-        Assert.Equal(44f, GameGraph.SingleInstance.CurrentCarFuelTime);
+        Assert.Equal(45.26f, GameGraph.SingleInstance.CurrentCarFuelTime, 2);
         Assert.True(run.FuelBar.Progress > 99);
         Assert.Equal("1 X", run.Hud("ScorePanel/MultiplyText").text);
         Assert.Equal("12,345", run.Hud("GoldPanel/Text").text);
@@ -50,6 +52,17 @@ public class RunTests : TestWorld
         Assert.False(run.Canvas.transform.Find("IndicatorPanel/GearText").gameObject.activeSelf);
         Assert.False(run.EndPanel.activeSelf);
         NoErrors();
+    }
+
+    [Fact]
+    public void TheTanksTopLevelGivesTheCarsMaximumFuelTime()
+    {
+        StartRun(true, () => {
+            cCarEntity jeep = CarFactoryGraph.GetFactoryByID(CarIDs.Jeep).CarData;
+            jeep.CurrentFuelTankSecond_Level = jeep.MaxFuelTankSecond_Level;
+            jeep.Save();
+        });
+        Assert.Equal(90f, GameGraph.SingleInstance.CurrentCarFuelTime);
     }
 
     [Fact]
@@ -79,6 +92,26 @@ public class RunTests : TestWorld
         cMagnetPickedUp magnet = Assert.Single(RunScene.Active<cMagnetPickedUp>());
         Assert.InRange(magnet.transform.position.x, end - 1000, end);
         Assert.Contains(RunScene.Active<cGoldPickedUp>(), g => g.transform.position.x > end - 1000);
+        NoErrors();
+    }
+
+    [Fact]
+    public void GroundPiecesLaidAheadOfTheCarStayOnTheTrack()
+    {
+        StartRun();
+        List<float> laid = new List<float>();
+        float end = GameGraph.GroundCreaterManager.LastCoordinate.x;
+        for (int i = 1; i <= 12; i++) {
+            RunScene.MoveTo(end - 2500);
+            Assert.True(EngineHost.RunUntil(() => GameGraph.GroundCreaterManager.LastCoordinate.x > end + 1, 200));
+            end = GameGraph.GroundCreaterManager.LastCoordinate.x;
+            EngineHost.RunFrames(5);
+
+            // Each piece laid ahead of the car is still where it was laid.
+            List<float> pieces = RunScene.Active<cFreeMeshController>().Select(m => m.transform.position.x).ToList();
+            Assert.All(laid.Where(x => x > end - 3500), x => Assert.Contains(x, pieces));
+            laid.AddRange(pieces);
+        }
         NoErrors();
     }
 
@@ -124,6 +157,24 @@ public class RunTests : TestWorld
         run.Brake.OnPointerUp(new PointerEventData());
         EngineHost.RunFrame();
         Assert.False(car.SecondWheel.useMotor);
+        NoErrors();
+    }
+
+    [Fact]
+    public void TheFrontWheelKeepsItsFourWheelShareOfTheTorqueUnderThePedals()
+    {
+        RunScene run = StartRun(true, () => {
+            cCarEntity jeep = CarFactoryGraph.GetFactoryByID(CarIDs.Jeep).CarData;
+            jeep.CurrentFourMaticFrictionRatio_Level = 11;
+            jeep.Save();
+        });
+        cBasePlayer car = GameGraph.PlayerController;
+        run.Gas.OnPointerDown(new PointerEventData());
+        EngineHost.RunFrame();
+        Assert.True(car.FirstWheel.useMotor);
+        // Four-wheel level 11 of 20 between 0 and 1: the front wheel has 10 / 19 of the torque.
+        Assert.Equal(65000f * 10 / 19, car.FirstWheel.motor.maxMotorTorque, 0);
+        Assert.Equal(65000f, car.SecondWheel.motor.maxMotorTorque);
         NoErrors();
     }
 
