@@ -8,18 +8,20 @@ public class AwardManager : MonoBehaviour
     
     public static List<cBaseAward>AwardList = null;
 
-    void Update() 
+    void Start() 
     {
-        // A new coroutine starts every frame, so many overlapping waits run at once and Interpret
-        // fires roughly once per frame after the first five seconds, not once every five seconds.
+        // One coroutine, started once, runs Interpret once every five seconds.
         StartCoroutine(Update_Coroutine());
     }
 
     System.Collections.IEnumerator Update_Coroutine() 
     {
-        yield return new WaitForSeconds(5f);
+        while (true)
+        {
+            yield return new WaitForSeconds(5f);
 
-        Interpret();
+            Interpret();
+        }
     }
 
     public static void Initialize() 

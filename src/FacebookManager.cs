@@ -31,11 +31,15 @@ public class FacebookManager : MonoBehaviour {
 		FBFriendList = new List<cFBUser> ();
 		FBFullList = new List<cFBUser> ();
 
-		// Init runs only once per app run; later instances just report activation.
+		// Init runs only once per app run; later instances report activation and load the
+		// signed-in player's profile and scores, as InitCallback does.
 		if (!FB.IsInitialized) {
 			FB.Init (InitCallback, OnHideUnity);
 		} else {
 			FB.ActivateApp ();
+			if (FB.IsLoggedIn) {
+				InitilalizePlayerInfos ();
+			}
 		}
 	}
 
@@ -75,6 +79,8 @@ public class FacebookManager : MonoBehaviour {
 
 	private void AuthCallback(FBResult result) {
 		if (FB.IsLoggedIn) {
+			GameGraph.Setting.FacebookAnyLogined = true;
+			GameGraph.Setting.Save ();
 			InitilalizePlayerInfos ();
 		}
 	}

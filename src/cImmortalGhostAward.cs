@@ -24,6 +24,7 @@ public class cImmortalGhostAward : cBaseAward
             AwardsEntity.AwardLevel++;
             AwardsEntity.TargetValue = AwardsEntity.TargetValue * 2;
             AwardsEntity.Save();
+            GameGraph.Setting.Save();
 
             GameMessage.Show("+" + Temp_Count, GameMessageType.GhostDriver, LanguageManager.GetWordValue(AwardID.Name) + "\n" + LanguageManager.GetWordValue("Level") + " " + AwardsEntity.AwardLevel, 2f);
 

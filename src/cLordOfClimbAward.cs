@@ -23,6 +23,7 @@ public class cLordOfClimbAward : cBaseAward
             AwardsEntity.AwardLevel++;
             AwardsEntity.TargetValue = AwardsEntity.TargetValue * 2;
             AwardsEntity.Save();
+            GameGraph.Setting.Save();
 
             // Updates the key text on the entry screen, if shown, after KeyCount has changed.
             KeyTextInEnterance.RefreshText();

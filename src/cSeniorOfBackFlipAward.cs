@@ -25,6 +25,7 @@ public class cSeniorOfBackFlipAward : cBaseAward
             AwardsEntity.AwardLevel++;
             AwardsEntity.TargetValue = AwardsEntity.TargetValue * 2;
             AwardsEntity.Save();
+            GameGraph.Setting.Save();
 
             GameMessage.Show("+" + Temp_Count, GameMessageType.ThornyWheel, LanguageManager.GetWordValue(AwardID.Name) + "\n" + LanguageManager.GetWordValue("Level") + " " + AwardsEntity.AwardLevel, 2f);
 

@@ -23,6 +23,7 @@ public class cSultanOfAirAward : cBaseAward
             AwardsEntity.AwardLevel++;
             AwardsEntity.TargetValue = AwardsEntity.TargetValue * 2;
             AwardsEntity.Save();
+            GameGraph.Setting.Save();
 
             GameMessage.Show("+" + Temp_Count, GameMessageType.ReplacementFuel, LanguageManager.GetWordValue(AwardID.Name) + "\n" + LanguageManager.GetWordValue("Level") + " " + AwardsEntity.AwardLevel, 2f);
         }

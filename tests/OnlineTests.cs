@@ -221,6 +221,41 @@ public class OnlineTests : TestWorld, IDisposable
     }
 
     [Fact]
+    public void ALaterScenesFacebookManagerLoadsTheSignedInPlayersProfileAndScores()
+    {
+        EnterScene("GroundSelectorScene");
+        FB.AddUser("200", "Bora", 300);
+        FB.AddUser("100", "Ayse", 640);
+        SignIn("100", "Ayse");
+        Application.LoadLevel("LoadingScene");
+        EngineHost.RunFrame();
+
+        FacebookManager run = new GameObject("FacebookManager").AddComponent<FacebookManager>();
+        Assert.Same(run, FacebookManager.Instance);
+        Assert.Equal("Ayse", run.FBUserName);
+        Assert.Equal(640, run.LastScore);
+        Assert.Equal(new[] { "Bora" }, run.FBFriendList.Select(u => u.Name));
+    }
+
+    [Fact]
+    public void AfterASignInTheRankButtonSignsInAgainWithoutTheFirstTimePanel()
+    {
+        EnterScene("GroundSelectorScene");
+        SignIn("100", "Ayse").Logout();
+        EngineHost.Reset(DataPath);
+        EnterScene("GroundSelectorScene");
+        FB.SetLocalUser("100", "Ayse", "Kaya");
+        FacebookManager facebook = new GameObject("FacebookManager").AddComponent<FacebookManager>();
+        Transform canvas = new GameObject("Canvas").AddComponent<Canvas>().transform;
+        ScoreButton button = new GameObject("ScoreButton").AddComponent<ScoreButton>();
+        button.FacebookPanel = (GameObject)Resources.Load("Prefabs/UI/FacebookLoginPanel");
+
+        button.OnClick();
+        Assert.Equal(0, canvas.childCount);
+        Assert.Equal("Ayse", facebook.FBUserName);
+    }
+
+    [Fact]
     public void SharePhotoSendsTheEndOfRunPhotoToAndroid()
     {
         SharePhoto share = new GameObject("ShareButton").AddComponent<SharePhoto>();

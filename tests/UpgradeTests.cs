@@ -296,4 +296,46 @@ public class UpgradeTests : UpgradeScenes
         Assert.Equal(2L, award.AwardLevel);
         Assert.Equal(100000L, award.TargetValue);
     }
+
+    [Fact]
+    public void AnAwardsGiftIsSavedWithItsLevelAndReadBackOnTheNextStart()
+    {
+        cStatisticEntity saved = cStatisticEntity.GetStatisticEntity();
+        saved.ScoreMeter = 50000;
+        saved.Save();
+        StartGame();
+        LoadScene("GameScene");
+        GameGraph.ResetStatistics();
+        new GameObject("AwardManager").AddComponent<AwardManager>();
+        Assert.True(EngineHost.RunUntil(() => Object.FindObjectOfType<GameMessage>() != null, 400));
+
+        EngineHost.Reset(DataPath);
+        StartGame();
+        Assert.Equal(2L, cAwardsEntity.GetEntityByID(1).AwardLevel);
+        Assert.Equal(11, GameGraph.Setting.KeyCount);
+    }
+
+    [Fact]
+    public void AwardsAreCheckedOnceEveryFiveSecondsSoTheRunIsNotCountedTwiceAtDeath()
+    {
+        StartGame();
+        GameGraph.Statistics.ScoreMeter = 99500;
+        GameGraph.Statistics.Save();
+        cAwardsEntity award = AwardManager.AwardList[0].AwardsEntity;
+        award.AwardLevel = 2;
+        award.TargetValue = 100000;
+        award.Save();
+        GameGraph.Setting.KeyCount = 0;
+        RunScene.Open(true);
+        new GameObject("AwardManager").AddComponent<AwardManager>();
+        EngineHost.RunFrames(2);
+        RunScene.MoveTo(5200);
+        RunScene.RunFrames(360, true, true);
+
+        EngineHost.Send(RunScene.Car.Find("Human/Head").gameObject, "OnCollisionEnter2D", new Collision2D(Object.FindObjectOfType<cFreeMeshController>().gameObject));
+        Assert.True(EngineHost.RunUntil(() => GameGraph.ScreenShotTaken, 400));
+        Assert.Equal(99810, cStatisticEntity.GetStatisticEntity().ScoreMeter);
+        Assert.Equal(2L, cAwardsEntity.GetEntityByID(1).AwardLevel);
+        Assert.Equal(0, GameGraph.Setting.KeyCount);
+    }
 }
