@@ -86,19 +86,16 @@ public class AddKeyButton : cBaseLanguageRefresher
 
 	private void ShowAds()
 	{
-		if(Advertisement.isInitialized && IsShowed == false)
+		if(Advertisement.isInitialized && IsShowed == false && Advertisement.IsReady())
 		{
-			if(Advertisement.IsReady())
-			{
-				// Set before showing, so repeated clicks cannot start a second ad. It is reset
-				// only when the ad does not finish.
-				IsShowed = true;
-				
-				ShowOptions options = new ShowOptions();
-				options.resultCallback = AdsCallBackHandler;
-				
-				Advertisement.Show(null, options);
-			}
+			// Set before showing, so repeated clicks cannot start a second ad. It is reset
+			// only when the ad does not finish.
+			IsShowed = true;
+			
+			ShowOptions options = new ShowOptions();
+			options.resultCallback = AdsCallBackHandler;
+			
+			Advertisement.Show(null, options);
 		}
 		else if(!Advertisement.IsReady())
 		{

@@ -15,7 +15,7 @@ public class ExitDialog : MonoBehaviour {
 		
 	}
 	
-	void FixedUpdate () 
+	void Update () 
 	{
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{

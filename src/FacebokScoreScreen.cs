@@ -95,9 +95,14 @@ public class FacebokScoreScreen : cBaseLanguageRefresher
             _scoreItem.transform.SetParent(ScrollContain.transform, false);
 
             // The rect takes a 128x128 area from the texture's corner, so each texture must be at
-            // least that size. new Vector2() puts the pivot at bottom-left.
-            _scoreItem.transform.Find("FriendImage").gameObject.GetComponent<Image>().sprite = Sprite.Create(GetProfileImage(Scores[lIterator].FBUserID),
-              new Rect(0, 0, 128, 128), new Vector2());
+            // least that size. new Vector2() puts the pivot at bottom-left. A friend whose picture
+            // is not loaded keeps the prefab's image.
+            Texture2D _ProfileImage = GetProfileImage(Scores[lIterator].FBUserID);
+            if (_ProfileImage != null)
+            {
+                _scoreItem.transform.Find("FriendImage").gameObject.GetComponent<Image>().sprite = Sprite.Create(_ProfileImage,
+                  new Rect(0, 0, 128, 128), new Vector2());
+            }
 
             _scoreItem.transform.Find("FriendName").gameObject.GetComponent<Text>().text = Scores[lIterator].FBUserName;
             _scoreItem.transform.Find("FriendScore").gameObject.GetComponent<Text>().text = Scores[lIterator].ScoreMeter + "m";

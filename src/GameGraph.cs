@@ -877,9 +877,13 @@ public class GameGraph : MonoBehaviour
             __Screen.ReadPixels(new Rect(__Position.x - __RectHalf, __Position.y - __RectHalf, __Rect, __Rect), 0, 0); //works like Blit in a sense, captures whatever on screen into this texture
             __Screen.Apply();
 
+            Texture2D __Capture = __Screen;
             __Screen = ScaleTexture(__Screen, 500, 500);
             ScreenShotTexture.DrawComposite(__Screen, 50, 50);
             ScreenShotTexture.Apply();
+            // The capture and its scaled copy are drawn in; they are let go at once.
+            Destroy(__Capture);
+            Destroy(__Screen);
 
             ForCameraScore.SetActive(false);
             // This copy, taken before the bookmark is added, gets the platform mark and becomes
@@ -899,6 +903,7 @@ public class GameGraph : MonoBehaviour
 
             byte[] __Bytes = __NewTexture.EncodeToJPG();
             System.IO.File.WriteAllBytes(Application.persistentDataPath + "/share.jpg", __Bytes);
+            Destroy(__NewTexture);
 
             // Set after the texture is complete; the update loop waits for this flag to start the
             // end screen.

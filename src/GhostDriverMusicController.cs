@@ -8,6 +8,13 @@ public class GhostDriverMusicController : MonoBehaviour {
 	// Use this for initialization
 	void Awake()
 	{
+		// A second copy, made when the scene that holds this one is loaded again, leaves the kept
+		// copy in charge.
+		if(Instance != null && Instance != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		Instance = this;
 		DontDestroyOnLoad(transform.gameObject);
 	}

@@ -42,7 +42,7 @@ public class GroundSelector_MenuSelectorController : MonoBehaviour, IPointerDown
             var ResourceObject = (GameObject)Resources.Load(GroundItemPrefabPath);
             GroundSelector_GroundItemScript _GroundItemScript = ResourceObject.GetComponent<GroundSelector_GroundItemScript>();
             _GroundItemScript.GroundFactoryID = GroundFactoryGraph.GroundFactories[i].GroundID.ID;
-            GameObject instantiated = (GameObject)Instantiate(ResourceObject, new Vector3(0, 0, 0), new Quaternion(0, 0, 0, 0));
+            GameObject instantiated = (GameObject)Instantiate(ResourceObject, new Vector3(0, 0, 0), Quaternion.identity);
             instantiated.transform.SetParent(this.gameObject.transform);
 
         }
@@ -53,7 +53,7 @@ public class GroundSelector_MenuSelectorController : MonoBehaviour, IPointerDown
             var ResourceObject = (GameObject)Resources.Load(GroundItemPrefabPath);
             GroundSelector_GroundItemScript _GroundItemScript = ResourceObject.GetComponent<GroundSelector_GroundItemScript>();
             _GroundItemScript.GroundFactoryID = -1;
-            GameObject instantiated = (GameObject)Instantiate(ResourceObject, new Vector3(0, 0, 0), new Quaternion(0, 0, 0, 0));
+            GameObject instantiated = (GameObject)Instantiate(ResourceObject, new Vector3(0, 0, 0), Quaternion.identity);
             instantiated.transform.SetParent(this.gameObject.transform);
 
         }
@@ -108,10 +108,10 @@ public class GroundSelector_MenuSelectorController : MonoBehaviour, IPointerDown
         }
     }
     /// <summary>
-    /// The pointer position is sampled here while touching, and Update treats that sample as the
-    /// drag input.
+    /// The pointer position is sampled here while touching, at the start of every Update, which
+    /// treats that sample as the drag input.
     /// </summary>
-    void FixedUpdate() {
+    void SamplePointer() {
         if (mTouching)
         {
             mMouseWorldPos3D = Input.mousePosition;
@@ -176,6 +176,7 @@ public class GroundSelector_MenuSelectorController : MonoBehaviour, IPointerDown
 	// Update is called once per frame
     void Update()
     {
+        SamplePointer();
         if (mMousePosSetted)
         {
             Vector2 MovementDir = (Vector2)(mMouseWorldPos3D - mMouseDownPosition);

@@ -47,12 +47,17 @@ public class MagnetPooling : MonoBehaviour
 
     /// <summary>
     /// Takes a free or new magnet, places it and activates it. With CanGrowUp false and every
-    /// magnet active, Get_Magnet returns null and the position assignment throws.
+    /// magnet active, there is none: the request is dropped and null returned.
     /// </summary>
     public GameObject CreateMagnet(Vector3 _Coordinate)
     {
         GameObject _GameObject = null;
         _GameObject = Get_Magnet();
+
+        if (_GameObject == null)
+        {
+            return null;
+        }
 
         _GameObject.transform.position = _Coordinate;
         _GameObject.SetActive(true);

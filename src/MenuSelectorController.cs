@@ -40,7 +40,7 @@ public class MenuSelectorController : MonoBehaviour, IPointerDownHandler, IPoint
             CarItemScript _CarItemScript = _CarItem.GetComponent<CarItemScript>();
             _CarItemScript.PlayerFactoryID = CarFactoryGraph.CarFactories[i].CarID.ID;
 
-            GameObject _NewObject = (GameObject)Instantiate(_CarItem, new Vector3(0f, 0f, 0f), new Quaternion(0, 0, 0, 0));
+            GameObject _NewObject = (GameObject)Instantiate(_CarItem, new Vector3(0f, 0f, 0f), Quaternion.identity);
             _NewObject.transform.SetParent(gameObject.transform);
         }
 
@@ -52,7 +52,7 @@ public class MenuSelectorController : MonoBehaviour, IPointerDownHandler, IPoint
             CarItemScript _CarItemScript = _CarItem.GetComponent<CarItemScript>();
             _CarItemScript.PlayerFactoryID = -1;
 
-            GameObject _NewObject = (GameObject)Instantiate(_CarItem, new Vector3(0f, 0f, 0f), new Quaternion(0, 0, 0, 0));
+            GameObject _NewObject = (GameObject)Instantiate(_CarItem, new Vector3(0f, 0f, 0f), Quaternion.identity);
             _NewObject.transform.SetParent(gameObject.transform);
         }
     }
@@ -110,9 +110,12 @@ public class MenuSelectorController : MonoBehaviour, IPointerDownHandler, IPoint
         }
     }
 
-    void FixedUpdate()
+    /// <summary>
+    /// Samples the pointer at the start of every Update, so each frame's drag is measured from the
+    /// frame before and the release is seen in the next frame.
+    /// </summary>
+    void SamplePointer()
     {
-        // The pointer is sampled in FixedUpdate, and Update only drags when a sample exists.
         if (mTouching)
         {
             mMouseWorldPos3D = Input.mousePosition;
@@ -182,7 +185,7 @@ public class MenuSelectorController : MonoBehaviour, IPointerDownHandler, IPoint
 
     void Update()
     {
-       
+        SamplePointer();
         if (mMousePosSetted)
         {
             // Change in pointer position since the last frame. It is kept in mMouseMovment so the

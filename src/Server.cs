@@ -288,7 +288,7 @@ public class cBaseEntity
                                     } else if (FI.FieldType == typeof(Double)) {
                                         FI.SetValue(this, Convert.ToDouble (_Result));
                                     } else if (FI.FieldType == typeof(float)) {
-                                        FI.SetValue(this, Convert.ToDouble(_Result));
+                                        FI.SetValue(this, Convert.ToSingle(_Result));
                                     } else if (FI.FieldType == typeof(decimal)) {
                                         FI.SetValue(this, Convert.ToDecimal(_Result));
                                     } else if (FI.FieldType == typeof(string)) {
@@ -475,7 +475,7 @@ public class cBaseEntity
                                     } else if (_FieldType == typeof(Double)) {
                                         _Objects[0] = Convert.ToDouble(DE.Value);
                                     } else if (_FieldType == typeof(float)) {
-                                        _Objects[0] = Convert.ToDouble(DE.Value);
+                                        _Objects[0] = Convert.ToSingle(DE.Value);
                                     } else if (_FieldType == typeof(decimal)) {
                                         _Objects[0] = Convert.ToDecimal(DE.Value);
                                     } else if (_FieldType == typeof(string)) {

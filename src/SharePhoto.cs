@@ -22,8 +22,8 @@ public class SharePhoto : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 		intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
 		
 		AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-		// The Uri is parsed from a raw file path, so the string has no scheme prefix.
-		AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse",Application.persistentDataPath+"/share.jpg");
+		// The Uri is parsed from the file's path with the file scheme, so the receiving app can open it.
+		AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse","file://"+Application.persistentDataPath+"/share.jpg");
 		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 		
 		intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");

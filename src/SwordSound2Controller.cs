@@ -8,6 +8,13 @@ public class SwordSound2Controller : MonoBehaviour {
 	// Use this for initialization
 	void Awake()
 	{
+		// A second copy, made when the scene that holds this one is loaded again, leaves the kept
+		// copy in charge.
+		if(Instance != null && Instance != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		Instance = this;
 		// Kept across scene loads, so Instance stays valid after a level change.
 		DontDestroyOnLoad(transform.gameObject);

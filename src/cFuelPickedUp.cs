@@ -46,7 +46,7 @@ public class cFuelPickedUp : MonoBehaviour
             // own z.
             if (Vector2.Distance(new Vector2(transform.position.x, transform.position.y), new Vector2(GameGraph.PlayerController.transform.position.x, GameGraph.PlayerController.transform.position.y)) < 200 && !DestroyNow)
             {
-                Vector3 temp = Vector3.Slerp(transform.position, GameGraph.PlayerController.transform.position, 0.1f);
+                Vector3 temp = Vector3.Lerp(transform.position, GameGraph.PlayerController.transform.position, 0.1f);
                 transform.position = new Vector3(temp.x, temp.y, transform.position.z);
             }
         }

@@ -342,7 +342,8 @@ public class cGroundCreaterManager : MonoBehaviour
                 }
                 else
                 {
-                    this.OperationState++;
+                    // Without items the coin states 9-12 are skipped.
+                    this.OperationState = 13;
                 }
 
             }

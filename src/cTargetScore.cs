@@ -65,6 +65,11 @@ public class cTargetScore : MonoBehaviour {
 			if(TargetUser == null && !IamFirst)
 			{
 				FindTargetUser();
+				// With nobody left above, the panel stays where it is.
+				if(IamFirst)
+				{
+					yield break;
+				}
 				// The panel jumps to the offset position so that State 1 can ease it back down
 				// into view.
 				transform.localPosition = new Vector2(transform.localPosition.x,transform.localPosition.y+TargetIncY);
@@ -134,8 +139,12 @@ public class cTargetScore : MonoBehaviour {
 				__Find = true;
 				TargetUser = __FamUser;
 
-				// This assumes the friend's profile texture is at least 128 by 128.
-				ProfileImage.sprite = Sprite.Create(TargetUser.ProfileImage,new Rect(0,0,128,128), new Vector2());
+				// This assumes the friend's profile texture is at least 128 by 128. A picture not
+				// loaded leaves the image as it is.
+				if(TargetUser.ProfileImage != null)
+				{
+					ProfileImage.sprite = Sprite.Create(TargetUser.ProfileImage,new Rect(0,0,128,128), new Vector2());
+				}
 				break;
 			}
 		}

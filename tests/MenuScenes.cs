@@ -114,6 +114,24 @@ public abstract class MenuScenes : TestWorld, System.IDisposable
         EngineHost.RunFrames(60);
     }
 
+    /// <summary>A press at the centre, the pointer moved by the step each frame for four frames,
+    /// released; the last frame before the release and the one after it are shorter than the physics step.</summary>
+    protected static void Flick(IPointerDownHandler _Target, float _Step)
+    {
+        Vector2 from = new Vector2(Screen.width / 2f, Screen.height / 2), at = from;
+        EngineHost.MousePosition = from;
+        _Target.OnPointerDown(new PointerEventData { position = from, pressPosition = from });
+        EngineHost.RunFrame();
+        for (int i = 1; i <= 4; i++) {
+            at.x += _Step;
+            EngineHost.MousePosition = at;
+            EngineHost.RunFrame(i < 4 ? 1 : 0);
+        }
+        ((IPointerUpHandler)_Target).OnPointerUp(new PointerEventData { position = at, pressPosition = from });
+        EngineHost.RunFrame(0);
+        EngineHost.RunFrames(60);
+    }
+
     /// <summary>The spacing of the tiles, as the carousels work it out from the screen height.</summary>
     protected static float TileDistance { get { return (int)(500 * Screen.height / 800f); } }
 

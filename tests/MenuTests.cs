@@ -38,6 +38,22 @@ public class MenuTests : MenuScenes
     }
 
     [Fact]
+    public void AFlickCoastsOnToTheNextTileInBothCarousels()
+    {
+        StartInCarSelector(0);
+        GameGraph.PlayerFactory = CarFactoryGraph.GetFactoryByID(CarIDs.Jeep);
+        CreateCarSelectorScene();
+        CreateGroundSelectorScene();
+        EngineHost.RunFrames(60);
+
+        // Half a tile in four frames, then the coast after the release carries it past the next.
+        Flick(CarSelector, -TileDistance / 8);
+        Flick(GroundSelector, -TileDistance / 8);
+        Assert.True(IsCentred(CarSelector.transform.GetChild(1).gameObject));
+        Assert.True(IsCentred(GroundSelector.transform.GetChild(1).gameObject));
+    }
+
+    [Fact]
     public void UnlockingTheCentredLockedCarSpendsItsPriceAfterYes()
     {
         StartInCarSelector(1500000);
@@ -183,8 +199,9 @@ public class MenuTests : MenuScenes
         ExitDialog exit = Add<ExitDialog>(Canvas, "ExitDialog");
         EngineHost.RunFrame();
 
+        // A frame shorter than the physics step still takes the key.
         EngineHost.PressKey(KeyCode.Escape);
-        EngineHost.RunFrame();
+        EngineHost.RunFrame(0);
         Transform panel = TopPanel;
         Assert.Equal("Do you want to exit?", TextOf(panel, "SubPanel/Panel/Text"));
         Assert.Equal("Yes", TextOf(panel, "SubPanel/Yes/Text"));

@@ -218,6 +218,10 @@ public class OnlineTests : TestWorld, IDisposable
         // Bora passed: the panel leaves and comes back with Cem.
         GameGraph.ScoreMeter = 350;
         Assert.True(EngineHost.RunUntil(() => meters.text == "550m", 600));
+        // Cem passed too: with nobody left above, the panel leaves and stays hidden.
+        GameGraph.ScoreMeter = 1000;
+        EngineHost.RunFrames(600);
+        Assert.True(panel.GetComponent<CanvasGroup>().alpha < 0.1f);
     }
 
     [Fact]
@@ -265,7 +269,7 @@ public class OnlineTests : TestWorld, IDisposable
         AndroidJavaCall[] calls = AndroidJavaCall.Recorded.Where(c => c.Kind == "Call").ToArray();
         AndroidJavaObject intent = (AndroidJavaObject)calls[0].Target;
         AndroidJavaCall parse = AndroidJavaCall.Recorded.Single(c => c.Method == "parse");
-        Assert.Equal(new object[] { DataPath + "/share.jpg" }, parse.Arguments);
+        Assert.Equal(new object[] { "file://" + DataPath + "/share.jpg" }, parse.Arguments);
         Assert.Equal(new[] { "setAction android.content.Intent.ACTION_SEND", "putExtra android.content.Intent.EXTRA_STREAM", "setType image/jpeg" },
             calls.Take(3).Select(c => c.Method + " " + c.Arguments[0]));
         Assert.All(calls.Take(3), c => Assert.Same(intent, c.Target));

@@ -20,6 +20,24 @@ public class RecordTests : TestWorld
         read.Delete();
         Assert.Null(cAwardsEntity.GetEntityByID(5));
         Assert.Single(cBaseEntity.GetAll<cAwardsEntity>());
+
+        new cRatioEntity { ID = 1, Ratio = 0.75f }.Save();
+        Assert.Equal(0.75f, new cRatioEntity(1).Ratio);
+    }
+
+    /// <summary>A table with a float field.</summary>
+    [DBTable("TestRatio")]
+    public class cRatioEntity : cBaseEntity
+    {
+        [IDField]
+        [DBField("ID", 0)]
+        public int ID;
+
+        [DBField("Ratio", 0f)]
+        public float Ratio;
+
+        public cRatioEntity() { }
+        public cRatioEntity(int _ID) : base(_ID) { }
     }
 
     [Fact]

@@ -92,6 +92,17 @@ public class RunTests : TestWorld
         cMagnetPickedUp magnet = Assert.Single(RunScene.Active<cMagnetPickedUp>());
         Assert.InRange(magnet.transform.position.x, end - 1000, end);
         Assert.Contains(RunScene.Active<cGoldPickedUp>(), g => g.transform.position.x > end - 1000);
+
+        // A segment asked for without items gets no coins.
+        GameGraph.GroundCreaterManager.CreateNewGround(0, false, false);
+        Assert.True(EngineHost.RunUntil(() => GameGraph.GroundCreaterManager.LastCoordinate.x > end + 1, 200));
+        EngineHost.RunFrames(30);
+        Assert.DoesNotContain(RunScene.Active<cGoldPickedUp>(), g => g.transform.position.x > end);
+
+        // A pool that may not grow, every magnet in use: no magnet.
+        MagnetPooling.Manager.CanGrowUp = false;
+        MagnetPooling.Manager.Magnet_PooledObjects.ForEach(m => m.SetActive(true));
+        Assert.Null(MagnetPooling.Manager.CreateMagnet(Vector3.zero));
         NoErrors();
     }
 
@@ -178,12 +189,14 @@ public class RunTests : TestWorld
         NoErrors();
     }
 
-    [Fact]
-    public void BrakeReverseReleasesTheRearMotorByTheRearWheelsOwnSpin()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void BrakeReverseReleasesTheRearMotorByTheRearWheelsOwnSpin(bool _AutomaticGear)
     {
-        RunScene run = StartRun();
+        RunScene run = StartRun(_AutomaticGear);
         cBasePlayer car = GameGraph.PlayerController;
-        // Automatic gears: below speed 5 the brake drives the rear wheel backward, unless that
+        // In either gear mode, below speed 5 the brake drives the rear wheel backward, unless that
         // wheel already spins backward faster than asked.
         car.FirstWheel_Rigidbody2D.angularVelocity = 1000;
         run.Brake.OnPointerDown(new PointerEventData());
@@ -368,6 +381,14 @@ public class RunTests : TestWorld
     public void TheFlameWatchTurnsTheCarToFireModeValuesInTheLastQuarterOfItsCycle()
     {
         RunScene run = StartRun();
+        // The fire-mode music's scene loaded again: its second copy leaves the first in charge.
+        GhostDriverMusicController music = GhostDriverMusicController.Instance;
+        GameObject again = new GameObject("GhostDriverMusicController");
+        again.AddComponent<AudioSource>();
+        again.AddComponent<GhostDriverMusicController>();
+        EngineHost.RunFrame();
+        Assert.Same(music, GhostDriverMusicController.Instance);
+        Assert.False(again);
         cBasePlayer car = GameGraph.PlayerController;
         float start = run.FlameWatch.FlameTimer;
         while (Time.time - start < 14.8f) RunScene.RunFrames(1, true, true);

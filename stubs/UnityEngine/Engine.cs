@@ -41,12 +41,13 @@ namespace UnityEngine
 
         static bool Runs(MonoBehaviour _Mb) { return _Mb && _Mb.enabled && _Mb.gameObject.activeInHierarchy; }
 
-        public static void RunFrame()
+        public static void RunFrame(int _FixedSteps = 1)
         {
             Time.Advance();
             MonoBehaviour[] all = Behaviours.ToArray();
             foreach (MonoBehaviour mb in all) if (Runs(mb) && !mb.mStarted) { mb.mStarted = true; Call(mb, "Start"); }
-            foreach (MonoBehaviour mb in all) if (Runs(mb) && mb.mStarted) Call(mb, "FixedUpdate");
+            for (int i = 0; i < _FixedSteps; i++)
+                foreach (MonoBehaviour mb in all) if (Runs(mb) && mb.mStarted) Call(mb, "FixedUpdate");
             foreach (MonoBehaviour mb in all) if (Runs(mb) && mb.mStarted) Call(mb, "Update");
             StepCoroutines(all, false);
             foreach (MonoBehaviour mb in all) if (Runs(mb) && mb.mStarted) Call(mb, "LateUpdate");

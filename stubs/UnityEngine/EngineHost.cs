@@ -7,6 +7,11 @@ namespace UnityEngine
         /// <summary>A new empty world with its data folder; time, scene, input and the other stand-ins start over.</summary>
         public static void Reset(string _DataPath)
         {
+            // The old world's objects read as destroyed, as they would in a new run of the program.
+            foreach (GameObject go in World.Objects) {
+                go.mDestroyed = true;
+                foreach (Component c in go.mComponents) c.mDestroyed = true;
+            }
             World.Objects.Clear();
             World.Behaviours.Clear();
             World.PendingDestroy.Clear();
@@ -35,6 +40,10 @@ namespace UnityEngine
         public static bool HasQuit { get { return Application.IsQuitting; } }
 
         public static void RunFrame() { World.RunFrame(); }
+
+        /// <summary>One frame with the given number of physics steps: none when a frame is shorter
+        /// than the fixed step, several when it is longer.</summary>
+        public static void RunFrame(int _FixedSteps) { World.RunFrame(_FixedSteps); }
 
         /// <summary>Runs up to the given number of frames; stops early once the game has quit.</summary>
         public static void RunFrames(int _Count)
