@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J26-J29: the game server (the stand-in, in-process on a free loopback port), Facebook, the photo share, ads.</summary>
+/// <summary>The game server (the stand-in, in-process on a free loopback port), Facebook, the photo share, ads.</summary>
 public class OnlineTests : TestWorld, IDisposable
 {
     readonly GameServer mServer = new GameServer();
