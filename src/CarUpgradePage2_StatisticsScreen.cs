@@ -48,10 +48,10 @@ public class CarUpgradePage2_StatisticsScreen : cBaseLanguageRefresher
     {
         this.gameObject.SetActive(true);
         this.RefreshLanguage();
-        this.FillFirendsScores();
+        this.FillStatistics();
     }
 
-    private void FillFirendsScores()
+    private void FillStatistics()
     {
         GameObject container =
                this.transform.Find("StatisticsView").Find("ScrollContain").gameObject;

@@ -93,8 +93,8 @@ public class CarUpgrade_AwardScreen : cBaseLanguageRefresher
             {
                 // Backgrounds cycle through BackGround1 to BackGround5. For example, i = 5 uses
                 // BackGround1 again.
-                int x = (i % 5) + 1;
-                this.AddMissionItem(container, "Images/UI/BackGround" + x, _MissionList[i]);
+                int backgroundNumber = (i % 5) + 1;
+                this.AddMissionItem(container, "Images/UI/BackGround" + backgroundNumber, _MissionList[i]);
             }
         }
         else
@@ -137,8 +137,8 @@ public class CarUpgrade_AwardScreen : cBaseLanguageRefresher
         // One row per award, in AwardList order.
         for (int i = 0; i < AwardManager.AwardList.Count; i++)
         {
-            int x = (i % 5) + 1;
-            this.AddItem(container, "Images/UI/BackGround" + x, AwardManager.AwardList[i]);
+            int backgroundNumber = (i % 5) + 1;
+            this.AddItem(container, "Images/UI/BackGround" + backgroundNumber, AwardManager.AwardList[i]);
         }
     }
 
@@ -177,12 +177,12 @@ public class CarUpgrade_AwardScreen : cBaseLanguageRefresher
         // The percent sign comes before the number, e.g. "%40".
         item.transform.Find("ProgressText").gameObject.GetComponent<Text>().text = "%" + Percent;
 
-        RectTransform x = item.transform.Find("ProgressBar").gameObject.GetComponent<RectTransform>();
+        RectTransform progressBar = item.transform.Find("ProgressBar").gameObject.GetComponent<RectTransform>();
 
         // Dividing by 100f keeps the fraction. Integer division would give 0 below 100. A full bar
         // is 477 wide; 40 percent gives 190.8. Percent is not clamped, so values above 100 extend
         // past 477.
-        x.sizeDelta = new Vector2(477 * (Percent / 100f), x.sizeDelta.y);
+        progressBar.sizeDelta = new Vector2(477 * (Percent / 100f), progressBar.sizeDelta.y);
     }
 
 

@@ -19,8 +19,8 @@ public class GroundSelector_MenuSelectorController : MonoBehaviour, IPointerDown
     private float DownTime;
     private bool mTouching = false;
     private bool mMousePosSetted = false;
-    private Vector3 mMouseWorldPos3D;
-    private Vector3 mMouseDownPosition;
+    private Vector3 mMouseScreenPos3D;
+    private Vector3 mLastMousePosition;
     private Vector3 mMouseMovment;
     private float mCenter;
     // Use this for initialization
@@ -80,9 +80,9 @@ public class GroundSelector_MenuSelectorController : MonoBehaviour, IPointerDown
     private void PreperePosition()
     {
 
-        float ScreenDistanceArea = 1f;
-        Scale *= ScreenDistanceArea;
-        UpScaleInc *= ScreenDistanceArea;
+        float ScaleRatio = 1f;
+        Scale *= ScaleRatio;
+        UpScaleInc *= ScaleRatio;
         // Card spacing scales with screen height against a base of 800, so at 1600 px high
         // Distance becomes 1000.
         Distance = (int)(Distance * Screen.height/800f);
@@ -114,7 +114,7 @@ public class GroundSelector_MenuSelectorController : MonoBehaviour, IPointerDown
     void SamplePointer() {
         if (mTouching)
         {
-            mMouseWorldPos3D = Input.mousePosition;
+            mMouseScreenPos3D = Input.mousePosition;
             mMousePosSetted = true;
         }
         else {
@@ -171,7 +171,7 @@ public class GroundSelector_MenuSelectorController : MonoBehaviour, IPointerDown
         DownTime = Time.time;
         mTouching = true;
 
-        mMouseDownPosition = Input.mousePosition;
+        mLastMousePosition = Input.mousePosition;
     }
 	// Update is called once per frame
     void Update()
@@ -179,11 +179,11 @@ public class GroundSelector_MenuSelectorController : MonoBehaviour, IPointerDown
         SamplePointer();
         if (mMousePosSetted)
         {
-            Vector2 MovementDir = (Vector2)(mMouseWorldPos3D - mMouseDownPosition);
-            mMouseMovment = (Vector3)MovementDir;
+            Vector2 Movement = (Vector2)(mMouseScreenPos3D - mLastMousePosition);
+            mMouseMovment = (Vector3)Movement;
             // Movement is per-frame, measured from the previous sample and not from the press
             // point, so it can carry on as momentum after release.
-            mMouseDownPosition = mMouseWorldPos3D;
+            mLastMousePosition = mMouseScreenPos3D;
             
             for (int i = 0; i < transform.childCount; i++)
             {
@@ -192,21 +192,21 @@ public class GroundSelector_MenuSelectorController : MonoBehaviour, IPointerDown
                     Vector3 FirstPosition = transform.GetChild(i).transform.position;
                     // The strip is clamped so the first card never goes more than one Distance
                     // right of centre and the last card never more than one Distance left.
-                    if ((FirstPosition.x + MovementDir.x) - mCenter > Distance)
+                    if ((FirstPosition.x + Movement.x) - mCenter > Distance)
                     {
-                        MovementDir.x = mCenter + Distance - FirstPosition.x;
+                        Movement.x = mCenter + Distance - FirstPosition.x;
                     }
                 }
                 {
                     Vector3 LastPosition = transform.GetChild(transform.childCount - 1).transform.position;
-                    if ((LastPosition.x + MovementDir.x) - mCenter < -Distance)
+                    if ((LastPosition.x + Movement.x) - mCenter < -Distance)
                     {
-                        MovementDir.x = mCenter - Distance - LastPosition.x;
+                        Movement.x = mCenter - Distance - LastPosition.x;
                     }
                 }
                 
                 Vector3 _Position = transform.GetChild(i).transform.position;
-                _Position.x += MovementDir.x;
+                _Position.x += Movement.x;
                 transform.GetChild(i).transform.position = _Position;
             }
         }
@@ -243,21 +243,21 @@ public class GroundSelector_MenuSelectorController : MonoBehaviour, IPointerDown
             if (Mathf.Abs(CurrentMove.x) < 1f)
             {
                 mMouseMovment.x = 0;
-                Vector3 mCenteredObject = transform.GetChild(0).transform.position; ;
+                Vector3 CenteredPosition = transform.GetChild(0).transform.position; ;
                 
                 for (var i = 0; i < transform.childCount; i++)
                 {
-                    if (Mathf.Abs(mCenter - transform.GetChild(i).transform.position.x) < Mathf.Abs(mCenter - mCenteredObject.x))
+                    if (Mathf.Abs(mCenter - transform.GetChild(i).transform.position.x) < Mathf.Abs(mCenter - CenteredPosition.x))
                     {
-                        mCenteredObject = transform.GetChild(i).transform.position;
+                        CenteredPosition = transform.GetChild(i).transform.position;
                     }
                 }
                 // A tapped target overrides the nearest card as the snap destination.
                 if (SelectedObject != null)
                 {
-                    mCenteredObject = SelectedObject.transform.position;
+                    CenteredPosition = SelectedObject.transform.position;
                 }
-                float Adjestment = mCenter - mCenteredObject.x;
+                float Adjestment = mCenter - CenteredPosition.x;
 
                 for (var i = 0; i < transform.childCount; i++)
                 {

@@ -24,13 +24,13 @@ public class GroundSelector_NextButton : cBaseLanguageRefresher {
         ButtonClickSoundController.Instance.Play();
         // This relies on a sibling object named "GroundSelector" under the same parent.
         GroundSelector_MenuSelectorController GroundSelector = transform.parent.FindChild("GroundSelector").GetComponent<GroundSelector_MenuSelectorController>();
-        GroundSelector_GroundItemScript GroundUp = GroundSelector.GetSelectedGameObject().GetComponent<GroundSelector_GroundItemScript>();
+        GroundSelector_GroundItemScript GroundItemScript = GroundSelector.GetSelectedGameObject().GetComponent<GroundSelector_GroundItemScript>();
         int id = GroundSelector.GetSelectedFactoryID();
         if (id != -1)
         {
             // The score record is taken from the centred card, so the next scene compares against
             // this car and stage's best.
-            GameGraph.CarGroundMaxScore = GroundUp.mCarScore;
+            GameGraph.CarGroundMaxScore = GroundItemScript.mCarScore;
             GameGraph.Setting.LastSelectedGroundID = GroundSelector.GetSelectedFactoryID();
             GameGraph.Setting.Save();
             cBaseGroundFactory GroundFactory = GroundFactoryGraph.GetFactoryByID(GroundSelector.GetSelectedFactoryID());

@@ -15,8 +15,8 @@ public class MenuSelectorController : MonoBehaviour, IPointerDownHandler, IPoint
     private int Distance = 500;
     private bool mTouching;
     private bool mMousePosSetted;
-    private Vector3 mMouseWorldPos3D;
-    private Vector3 mMouseDownPosition;
+    private Vector3 mMouseScreenPos3D;
+    private Vector3 mLastMousePosition;
     private Vector3 mMouseMovment;
     private float mCenter;
     void Start()
@@ -118,7 +118,7 @@ public class MenuSelectorController : MonoBehaviour, IPointerDownHandler, IPoint
     {
         if (mTouching)
         {
-            mMouseWorldPos3D = Input.mousePosition;
+            mMouseScreenPos3D = Input.mousePosition;
             mMousePosSetted = true;
         }
         else {
@@ -179,7 +179,7 @@ public class MenuSelectorController : MonoBehaviour, IPointerDownHandler, IPoint
         SelectedObject = null;
         DownTime = Time.unscaledTime;
         mTouching = true;
-        mMouseDownPosition = Input.mousePosition;
+        mLastMousePosition = Input.mousePosition;
 
     }
 
@@ -190,9 +190,9 @@ public class MenuSelectorController : MonoBehaviour, IPointerDownHandler, IPoint
         {
             // Change in pointer position since the last frame. It is kept in mMouseMovment so the
             // row coasts after release.
-            Vector2 _Movement = mMouseWorldPos3D - mMouseDownPosition;
+            Vector2 _Movement = mMouseScreenPos3D - mLastMousePosition;
             mMouseMovment = _Movement;
-            mMouseDownPosition = mMouseWorldPos3D;
+            mLastMousePosition = mMouseScreenPos3D;
             for (int i = 0; i < transform.childCount; i++)
             {
                 if (i == 0)

@@ -22,16 +22,16 @@ public class UpgradePushButton : cBaseLanguageRefresher
     {
         transform.FindChild("Upgrade_HeaderText").gameObject.GetComponent<Text>().text = LanguageManager.GetWordValue("Aerodynamic");
 
-        string s = LanguageManager.GetWordValue("Level") + " " + GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level.ToString() + " / " + GameGraph.PlayerFactory.CarData.MaxGroundRotationSpeed_Level.ToString();
-        transform.FindChild("Upgrade_LevelText").gameObject.GetComponent<Text>().text = s;
+        string levelText = LanguageManager.GetWordValue("Level") + " " + GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level.ToString() + " / " + GameGraph.PlayerFactory.CarData.MaxGroundRotationSpeed_Level.ToString();
+        transform.FindChild("Upgrade_LevelText").gameObject.GetComponent<Text>().text = levelText;
 
         // At max level the price text is cleared, so no price is shown for a finished upgrade.
         if (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level < GameGraph.PlayerFactory.CarData.MaxGroundRotationSpeed_Level)
         {
             // Price grows with the square of the next level: level 0 costs 1000, level 4 costs
             // 25000.
-            int n = (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * 1000;
-            transform.FindChild("Upgrade_PriceText").gameObject.GetComponent<Text>().text = UIUtils.GoldToString(n);
+            int calculatedPrice = (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * 1000;
+            transform.FindChild("Upgrade_PriceText").gameObject.GetComponent<Text>().text = UIUtils.GoldToString(calculatedPrice);
         }
         else
             transform.FindChild("Upgrade_PriceText").gameObject.GetComponent<Text>().text = string.Empty;
@@ -47,22 +47,22 @@ public class UpgradePushButton : cBaseLanguageRefresher
 
         // Price uses the level before the purchase; YesClick repeats this formula and must stay in
         // step with it.
-        int n = (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * 1000;
+        int calculatedPrice = (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * 1000;
 
         // Clicks at max level do nothing beyond the click sound.
         if (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level < GameGraph.PlayerFactory.CarData.MaxGroundRotationSpeed_Level)
         {
-            if (GameGraph.Gold.Gold >= n)
+            if (GameGraph.Gold.Gold >= calculatedPrice)
             {
-                Button.ButtonClickedEvent e = new Button.ButtonClickedEvent();
-                e.AddListener(YesClick);
-                MessageBox.Show(e, LanguageManager.GetWordValue("UpgradeAerodynamicHeader"), LanguageManager.GetWordValue("UpgradeAerodynamicText") + UIUtils.GoldToString(n));
+                Button.ButtonClickedEvent buttonClickedEvent = new Button.ButtonClickedEvent();
+                buttonClickedEvent.AddListener(YesClick);
+                MessageBox.Show(buttonClickedEvent, LanguageManager.GetWordValue("UpgradeAerodynamicHeader"), LanguageManager.GetWordValue("UpgradeAerodynamicText") + UIUtils.GoldToString(calculatedPrice));
             }
             else
             {
                 // Shortfall in gold, e.g. price 16000 with 10000 gold shows 6000 missing.
-                long need = n - GameGraph.Gold.Gold;
-                MessageBox.Show(LanguageManager.GetWordValue("UpgradeAerodynamicHeader"), LanguageManager.GetWordValue("UpgradeAerodynamicText") + UIUtils.GoldToString(n) + "\n" + LanguageManager.GetWordValue("NeedMoney") + " :" + UIUtils.GoldToString(need));
+                long need = calculatedPrice - GameGraph.Gold.Gold;
+                MessageBox.Show(LanguageManager.GetWordValue("UpgradeAerodynamicHeader"), LanguageManager.GetWordValue("UpgradeAerodynamicText") + UIUtils.GoldToString(calculatedPrice) + "\n" + LanguageManager.GetWordValue("NeedMoney") + " :" + UIUtils.GoldToString(need));
 
             }
         }
@@ -74,10 +74,10 @@ public class UpgradePushButton : cBaseLanguageRefresher
 
         // Price is taken before the level is raised, so the gold charged matches the price the
         // dialog showed.
-        int n = (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * 1000;
+        int calculatedPrice = (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level + 1) * 1000;
         ++(GameGraph.PlayerFactory.CarData.CurrentGroundRotationSpeed_Level);
         GameGraph.PlayerFactory.CarData.Save();
-        GameGraph.SetGameGold(GameGraph.Gold.Gold - n);
+        GameGraph.SetGameGold(GameGraph.Gold.Gold - calculatedPrice);
 
         // Redraws level and price now that the level has risen.
         RefreshLanguage();
@@ -85,7 +85,7 @@ public class UpgradePushButton : cBaseLanguageRefresher
 
         // Removes the last child of the first Canvas found, taken as the confirmation dialog that
         // MessageBox.Show opened.
-        Transform t = UnityEngine.Object.FindObjectOfType<Canvas>().gameObject.transform;
-        UnityEngine.Object.Destroy(t.GetChild(t.childCount - 1).gameObject);
+        Transform canvasTransform = UnityEngine.Object.FindObjectOfType<Canvas>().gameObject.transform;
+        UnityEngine.Object.Destroy(canvasTransform.GetChild(canvasTransform.childCount - 1).gameObject);
     }
 }

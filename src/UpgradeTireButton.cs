@@ -22,16 +22,16 @@ public class UpgradeTireButton : cBaseLanguageRefresher
     {
         transform.FindChild("Upgrade_HeaderText").gameObject.GetComponent<Text>().text = LanguageManager.GetWordValue("Wheels");
 
-        string s = LanguageManager.GetWordValue("Level") + " " + GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level.ToString() + " / " + GameGraph.PlayerFactory.CarData.MaxWheelFriction_Level.ToString();
-        transform.FindChild("Upgrade_LevelText").gameObject.GetComponent<Text>().text = s;
+        string levelText = LanguageManager.GetWordValue("Level") + " " + GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level.ToString() + " / " + GameGraph.PlayerFactory.CarData.MaxWheelFriction_Level.ToString();
+        transform.FindChild("Upgrade_LevelText").gameObject.GetComponent<Text>().text = levelText;
 
         // At max level the price text is cleared, so no price is shown for a finished upgrade.
         if (GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level < GameGraph.PlayerFactory.CarData.MaxWheelFriction_Level)
         {
             // Price grows with the square of the next level: level 0 costs 1000, level 5 costs
             // 36000.
-            int n = (GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level + 1) * 1000;
-            transform.FindChild("Upgrade_PriceText").gameObject.GetComponent<Text>().text = UIUtils.GoldToString(n);
+            int calculatedPrice = (GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level + 1) * 1000;
+            transform.FindChild("Upgrade_PriceText").gameObject.GetComponent<Text>().text = UIUtils.GoldToString(calculatedPrice);
         }
         else
             transform.FindChild("Upgrade_PriceText").gameObject.GetComponent<Text>().text = string.Empty;
@@ -48,22 +48,22 @@ public class UpgradeTireButton : cBaseLanguageRefresher
 
         // Price uses the level before the purchase; YesClick repeats this formula and must stay in
         // step with it.
-        int n = (GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level + 1) * 1000;
+        int calculatedPrice = (GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level + 1) * 1000;
 
         // Clicks at max level do nothing beyond the click sound.
         if (GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level < GameGraph.PlayerFactory.CarData.MaxWheelFriction_Level)
         {
-            if (GameGraph.Gold.Gold >= n)
+            if (GameGraph.Gold.Gold >= calculatedPrice)
             {
-                Button.ButtonClickedEvent e = new Button.ButtonClickedEvent();
-                e.AddListener(YesClick);
-                MessageBox.Show(e, LanguageManager.GetWordValue("UpgradeWheelsHeader"), LanguageManager.GetWordValue("UpgradeWheelsText") + UIUtils.GoldToString(n));
+                Button.ButtonClickedEvent buttonClickedEvent = new Button.ButtonClickedEvent();
+                buttonClickedEvent.AddListener(YesClick);
+                MessageBox.Show(buttonClickedEvent, LanguageManager.GetWordValue("UpgradeWheelsHeader"), LanguageManager.GetWordValue("UpgradeWheelsText") + UIUtils.GoldToString(calculatedPrice));
             }
             else
             {
                 // Shortfall in gold, e.g. price 25000 with 20000 gold shows 5000 missing.
-                long need = n - GameGraph.Gold.Gold;
-                MessageBox.Show(LanguageManager.GetWordValue("UpgradeWheelsHeader"), LanguageManager.GetWordValue("UpgradeWheelsText") + UIUtils.GoldToString(n) + "\n" + LanguageManager.GetWordValue("NeedMoney") + " :" + UIUtils.GoldToString(need));
+                long need = calculatedPrice - GameGraph.Gold.Gold;
+                MessageBox.Show(LanguageManager.GetWordValue("UpgradeWheelsHeader"), LanguageManager.GetWordValue("UpgradeWheelsText") + UIUtils.GoldToString(calculatedPrice) + "\n" + LanguageManager.GetWordValue("NeedMoney") + " :" + UIUtils.GoldToString(need));
 
             }
         }
@@ -75,10 +75,10 @@ public class UpgradeTireButton : cBaseLanguageRefresher
 
         // Price is taken before the level is raised, so the gold charged matches the price the
         // dialog showed.
-        int n = (GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level + 1) * 1000;
+        int calculatedPrice = (GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level + 1) * (GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level + 1) * 1000;
         ++(GameGraph.PlayerFactory.CarData.CurrentWheelFriction_Level);
         GameGraph.PlayerFactory.CarData.Save();
-        GameGraph.SetGameGold(GameGraph.Gold.Gold - n);
+        GameGraph.SetGameGold(GameGraph.Gold.Gold - calculatedPrice);
 
         // Redraws level and price now that the level has risen.
         RefreshLanguage();
@@ -86,7 +86,7 @@ public class UpgradeTireButton : cBaseLanguageRefresher
 
         // Removes the last child of the first Canvas found, taken as the confirmation dialog that
         // MessageBox.Show opened.
-        Transform t = UnityEngine.Object.FindObjectOfType<Canvas>().gameObject.transform;
-        UnityEngine.Object.Destroy(t.GetChild(t.childCount - 1).gameObject);
+        Transform canvasTransform = UnityEngine.Object.FindObjectOfType<Canvas>().gameObject.transform;
+        UnityEngine.Object.Destroy(canvasTransform.GetChild(canvasTransform.childCount - 1).gameObject);
     }
 }

@@ -27,11 +27,11 @@ public class VideoScript : MonoBehaviour
 
     void Update()
     {
-        StartCoroutine(Coroutine());
+        StartCoroutine(InitializeAds());
     }
 
 
-    System.Collections.IEnumerator Coroutine()
+    System.Collections.IEnumerator InitializeAds()
     {
         // The guard makes Initialize run only until the service reports itself initialized.
         if (!UnityEngine.Advertisements.Advertisement.isInitialized)
