@@ -45,16 +45,16 @@ public class BackgroundController_Level1 : MonoBehaviour
             SetColor(0.4f + (0.6f - (0.6f * Distance)));
         }
 
-        Vector3 temp = Camera.main.transform.position;
+        Vector3 Position = Camera.main.transform.position;
         // Follows the camera, and the large z keeps the background behind the scene.
-        temp.z = 10000;
-        transform.position = temp;
+        Position.z = 10000;
+        transform.position = Position;
 
         // Scale follows the orthographic size. A size of 300 gives a scale of 1, and 600 gives 2.
-        float temp2 = Camera.main.orthographicSize / 300;
-        Vector3 temp3 = transform.localScale;
-        temp3.x = temp2;
-        temp3.y = temp2;
-        transform.localScale = temp3;
+        float Scale = Camera.main.orthographicSize / 300;
+        Vector3 LocalScale = transform.localScale;
+        LocalScale.x = Scale;
+        LocalScale.y = Scale;
+        transform.localScale = LocalScale;
     }
 }

@@ -112,28 +112,28 @@ public class FuelPooling : MonoBehaviour {
     /// </summary>
     public GameObject GetNearestFuel()
     {
-        GameObject TempFuel = null;
+        GameObject NearestFuel = null;
         for ( int i = 0; i < this.Fuel_PooledObjects.Count; i++ )
         {
             if ( this.Fuel_PooledObjects[i].activeInHierarchy == true )
             {
                 if ( this.Fuel_PooledObjects[i].transform.position.x > GameGraph.Player.transform.position.x )
                 {
-                    if ( TempFuel == null )
+                    if ( NearestFuel == null )
                     {
-                        TempFuel = this.Fuel_PooledObjects[i];
+                        NearestFuel = this.Fuel_PooledObjects[i];
                     }
                     else
                     {
-                        if ( this.Fuel_PooledObjects[i].transform.position.x < TempFuel.transform.position.x )
+                        if ( this.Fuel_PooledObjects[i].transform.position.x < NearestFuel.transform.position.x )
                         {
-                            TempFuel = this.Fuel_PooledObjects[i];
+                            NearestFuel = this.Fuel_PooledObjects[i];
                         }
                     }
                 }
             }
         }
 
-        return TempFuel;
+        return NearestFuel;
     }
 }

@@ -127,13 +127,13 @@ public abstract class cBasePlayer : MonoBehaviour
     // Calculates the general speed and horizantal speed.
     private void CalculateSpeed()
     {
-        float TimeScaleValue = Time.deltaTime;
+        float DeltaTimeValue = Time.deltaTime;
 
         // A paused frame has deltaTime 0, so the last non-zero step time is reused to avoid
         // dividing by zero. LastDeltaTime starts at 1 so the very first frame is covered too.
-        if (TimeScaleValue == 0)
+        if (DeltaTimeValue == 0)
         {
-            TimeScaleValue = LastDeltaTime;
+            DeltaTimeValue = LastDeltaTime;
         }
 
         float m_Speed = (transform.position - LastPosition).magnitude;
@@ -141,7 +141,7 @@ public abstract class cBasePlayer : MonoBehaviour
         // Speed is distance per step divided by the step time and by 10. For example, 0.5 units in
         // a 0.02 s step gives 0.5 / 0.02 / 10 = 2.5. The sign is negative while the body moves
         // left.
-        m_Speed = (1 / TimeScaleValue * m_Speed) / 10;
+        m_Speed = (1 / DeltaTimeValue * m_Speed) / 10;
 
         if (transform.position.x < LastPosition.x)
         {
@@ -155,7 +155,7 @@ public abstract class cBasePlayer : MonoBehaviour
         Speed = m_Speed;
 
         HorizantalSpeed = transform.position.x - LastPosition.x;
-        HorizantalSpeed = (1 / TimeScaleValue * HorizantalSpeed) / 10;
+        HorizantalSpeed = (1 / DeltaTimeValue * HorizantalSpeed) / 10;
 
         if (transform.position.x < LastPosition.x)
         {
@@ -165,7 +165,7 @@ public abstract class cBasePlayer : MonoBehaviour
         // LastPosition must be refreshed only after both speeds are computed from the old value.
         LastPosition = transform.position;
 
-        LastDeltaTime = TimeScaleValue;
+        LastDeltaTime = DeltaTimeValue;
     }
 
     public void CalculateGasBrake()
@@ -630,8 +630,7 @@ public abstract class cBasePlayer : MonoBehaviour
         get
         {
             // A meter is 10 world units along x from the start, scaled by MeterMultiply.
-            float _Value = (float)(((transform.position.x - GameGraph.PlayerStartCoordinate.x) / 10) * GameGraph.Setting.MeterMultiply);
-            return _Value;
+            return (float)(((transform.position.x - GameGraph.PlayerStartCoordinate.x) / 10) * GameGraph.Setting.MeterMultiply);
         }
     }    
 

@@ -16,8 +16,8 @@ public class cFuelPickedUp : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        GameObject Temp = transform.GetChild(0).gameObject;
-        mSpriteRenderer = Temp.GetComponent<SpriteRenderer>();
+        GameObject SpriteObject = transform.GetChild(0).gameObject;
+        mSpriteRenderer = SpriteObject.GetComponent<SpriteRenderer>();
     }
 
     void OnEnable()
@@ -46,8 +46,8 @@ public class cFuelPickedUp : MonoBehaviour
             // own z.
             if (Vector2.Distance(new Vector2(transform.position.x, transform.position.y), new Vector2(GameGraph.PlayerController.transform.position.x, GameGraph.PlayerController.transform.position.y)) < 200 && !DestroyNow)
             {
-                Vector3 temp = Vector3.Lerp(transform.position, GameGraph.PlayerController.transform.position, 0.1f);
-                transform.position = new Vector3(temp.x, temp.y, transform.position.z);
+                Vector3 pulledPosition = Vector3.Lerp(transform.position, GameGraph.PlayerController.transform.position, 0.1f);
+                transform.position = new Vector3(pulledPosition.x, pulledPosition.y, transform.position.z);
             }
         }
     }

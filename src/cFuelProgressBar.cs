@@ -33,8 +33,8 @@ public class cFuelProgressBar : MonoBehaviour
     void Update()
     {
         // An empty tank draws no bar rather than a negative width. E.g. 300 wide at 40 gives 120.
-        float __Ratio = Mathf.Clamp01(Progress / 100f);
-        mBar.sizeDelta = new Vector2(mFullWidth * __Ratio, mBar.sizeDelta.y);
+        float _Ratio = Mathf.Clamp01(Progress / 100f);
+        mBar.sizeDelta = new Vector2(mFullWidth * _Ratio, mBar.sizeDelta.y);
 
         if (NewFuelMeter > 0)
         {

@@ -40,8 +40,8 @@ public class cGoldPickedUp : MonoBehaviour
                 // keeps the coin's own z.
                 if (Vector2.Distance(new Vector2(transform.position.x, transform.position.y), new Vector2(GameGraph.PlayerController.transform.position.x, GameGraph.PlayerController.transform.position.y)) < 200 && !DestroyNow)
                 {
-                    Vector3 _NewPositionSlerped = Vector3.Lerp(transform.position, GameGraph.PlayerController.transform.position, 0.1f);
-                    transform.position = new Vector3(_NewPositionSlerped.x, _NewPositionSlerped.y, transform.position.z);
+                    Vector3 _NewPositionLerped = Vector3.Lerp(transform.position, GameGraph.PlayerController.transform.position, 0.1f);
+                    transform.position = new Vector3(_NewPositionLerped.x, _NewPositionLerped.y, transform.position.z);
                 }
             }
         }

@@ -78,26 +78,26 @@ public class cPlayerCameraFollower : cPlayerConnector
 			
 			Vector3 PredictedPlayerPosition = Camera.main.transform.position + (DirVel.normalized * MagVel * Time.deltaTime);
 
-			Vector3 BuhuhPos = Vector3.Lerp(Camera.main.transform.position, PredictedPlayerPosition + CameraOffset, 0.25f);
+			Vector3 SmoothedCameraPos = Vector3.Lerp(Camera.main.transform.position, PredictedPlayerPosition + CameraOffset, 0.25f);
 			// If smoothing left the player outside the allowed band, the camera is pinned to the
 			// band edge instead.
-			if(Mathf.Abs(BuhuhPos.x-Player.transform.position.x) > MinXView)
+			if(Mathf.Abs(SmoothedCameraPos.x-Player.transform.position.x) > MinXView)
 			{
 
 
-				if(Player.transform.position.x > BuhuhPos.x)
+				if(Player.transform.position.x > SmoothedCameraPos.x)
 				{
-					Camera.main.transform.position = new Vector3(Player.transform.position.x-MinXView, BuhuhPos.y, BuhuhPos.z);	
+					Camera.main.transform.position = new Vector3(Player.transform.position.x-MinXView, SmoothedCameraPos.y, SmoothedCameraPos.z);	
 				}
 				else
 				{
-					Camera.main.transform.position = new Vector3(Player.transform.position.x+MinXView, BuhuhPos.y, BuhuhPos.z);		
+					Camera.main.transform.position = new Vector3(Player.transform.position.x+MinXView, SmoothedCameraPos.y, SmoothedCameraPos.z);		
 
 				}
 			}
 			else
 			{
-				Camera.main.transform.position = BuhuhPos;	
+				Camera.main.transform.position = SmoothedCameraPos;	
 			}
 		}
 		else

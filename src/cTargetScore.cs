@@ -132,12 +132,12 @@ public class cTargetScore : MonoBehaviour {
 		// score is still higher.
 		for(int i = FacebookManager.Instance.FBFriendList.Count - 1; i > -1; i--)
 		{
-			cFBUser __FamUser = FacebookManager.Instance.FBFriendList[i];
+			cFBUser __FriendUser = FacebookManager.Instance.FBFriendList[i];
 			
-			if(GameGraph.ScoreMeter < __FamUser.Score)
+			if(GameGraph.ScoreMeter < __FriendUser.Score)
 			{
 				__Find = true;
-				TargetUser = __FamUser;
+				TargetUser = __FriendUser;
 
 				// This assumes the friend's profile texture is at least 128 by 128. A picture not
 				// loaded leaves the image as it is.
