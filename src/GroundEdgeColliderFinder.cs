@@ -9,9 +9,9 @@ public class GroundEdgeColliderFinder
     /// </summary>
     public static IEnumerator BuildCollider(GameObject _GameObject, float _OffsetY, bool _UseWait, float _WaitSecond)
     {
-        EdgeCollider2D __PolygonCollider2D = _GameObject.GetComponent<EdgeCollider2D>();
-        if (__PolygonCollider2D == null)
-            __PolygonCollider2D = _GameObject.gameObject.AddComponent<EdgeCollider2D>();
+        EdgeCollider2D __EdgeCollider2D = _GameObject.GetComponent<EdgeCollider2D>();
+        if (__EdgeCollider2D == null)
+            __EdgeCollider2D = _GameObject.gameObject.AddComponent<EdgeCollider2D>();
 
         MeshFilter __MeshFilter = _GameObject.GetComponent<MeshFilter>();
         Vector2[] __PointList = new Vector2[__MeshFilter.mesh.vertexCount / 2];
@@ -26,7 +26,7 @@ public class GroundEdgeColliderFinder
                 yield return new WaitForSeconds(_WaitSecond);
         }
 
-        __PolygonCollider2D.points = __PointList;
+        __EdgeCollider2D.points = __PointList;
 
         // The object is activated only after its collider is set.
         _GameObject.SetActive(true);
@@ -37,9 +37,9 @@ public class GroundEdgeColliderFinder
     /// </summary>
     public static void BuildCollider_WithoutCoroutine(GameObject _GameObject, float _OffsetY)
     {
-        EdgeCollider2D __PolygonCollider2D = _GameObject.GetComponent<EdgeCollider2D>();
-        if (__PolygonCollider2D == null)
-            __PolygonCollider2D = _GameObject.gameObject.AddComponent<EdgeCollider2D>();
+        EdgeCollider2D __EdgeCollider2D = _GameObject.GetComponent<EdgeCollider2D>();
+        if (__EdgeCollider2D == null)
+            __EdgeCollider2D = _GameObject.gameObject.AddComponent<EdgeCollider2D>();
 
         MeshFilter __MeshFilter = _GameObject.GetComponent<MeshFilter>();
         Vector2[] __PointList = new Vector2[__MeshFilter.mesh.vertexCount / 2];
@@ -49,7 +49,7 @@ public class GroundEdgeColliderFinder
             __PointList[i / 2] = new Vector2(__MeshFilter.mesh.vertices[i].x, __MeshFilter.mesh.vertices[i].y - _OffsetY);
         }
 
-        __PolygonCollider2D.points = __PointList;
+        __EdgeCollider2D.points = __PointList;
 
         _GameObject.SetActive(true);
     }

@@ -16,10 +16,10 @@ public static class GroundFactoryGraph
     }
     public static void CreateGroundFactories()
     {
-        cBaseGroundFactory _GroundFactories = new Land_GroundFactory();
-        GroundFactories.Add(_GroundFactories);
-        _GroundFactories = new Road_GroundFactory();
-        GroundFactories.Add(_GroundFactories);
+        cBaseGroundFactory _GroundFactory = new Land_GroundFactory();
+        GroundFactories.Add(_GroundFactory);
+        _GroundFactory = new Road_GroundFactory();
+        GroundFactories.Add(_GroundFactory);
     }
     public static cBaseGroundFactory GetFactoryByID(cTypeID _GroundID)
     {

@@ -41,7 +41,7 @@ public abstract class cBaseGroundFactory : Object
             Grounds[i].ResetIndex();
         }
     }
-    public cGroundEntity GetCarData()
+    public cGroundEntity GetGroundData()
     {
         return GroundData;
     }
@@ -102,7 +102,7 @@ public abstract class cBaseGroundFactory : Object
     public GameObject CreateGroundParticalEffect_Back()
     {
         GameObject _GroundParticalEffectPrefab = (GameObject)Resources.Load(GroundSmokePrefabNameBack,
-            typeof(GameObject)) as GameObject;
+            typeof(GameObject));
         GameObject _GroundParticalEffect = GameObject.Instantiate(_GroundParticalEffectPrefab) as GameObject;
         GameObject _GroundParticalEffectChild = _GroundParticalEffect.transform.Find("Particles").gameObject;
         ParticleSystem _ParticleSystem = _GroundParticalEffectChild.GetComponent<ParticleSystem>();
@@ -113,7 +113,7 @@ public abstract class cBaseGroundFactory : Object
     public GameObject CreateGroundParticalEffect_Front()
     {
         GameObject _GroundParticalEffectPrefab = (GameObject)Resources.Load(GroundSmokePrefabNameFront,
-            typeof(GameObject)) as GameObject;
+            typeof(GameObject));
         GameObject _GroundParticalEffect = GameObject.Instantiate(_GroundParticalEffectPrefab) as GameObject;
         GameObject _GroundParticalEffectChild = _GroundParticalEffect.transform.Find("Particles").gameObject;
         ParticleSystem _ParticleSystem = _GroundParticalEffectChild.GetComponent<ParticleSystem>();

@@ -72,7 +72,7 @@ public class cGroundCreaterManager : MonoBehaviour
     private int GoldPartNoInSameMesh = 1;
     private int MessageLevel = 1;
     private float OffsetY;
-    private EdgeCollider2D PolygonCollider2D;
+    private EdgeCollider2D mEdgeCollider2D;
 
     private int Gold_500;
     private int Gold_100;
@@ -110,7 +110,7 @@ public class cGroundCreaterManager : MonoBehaviour
         this.MeshChangeIndex            = 1;
 
         
-        this.PolygonCollider2D          = null;
+        this.mEdgeCollider2D            = null;
 
         this.OffsetY                    = 0f;
 
@@ -270,12 +270,12 @@ public class cGroundCreaterManager : MonoBehaviour
             }
             else if ( this.OperationState == 4 && this.CreateGround_Result.ChangeVertice == true )
             {
-                this.PolygonCollider2D = this.CreateGround_Result.mGameObject.GetComponent<EdgeCollider2D> ();
-                if ( this.PolygonCollider2D == null )
+                this.mEdgeCollider2D = this.CreateGround_Result.mGameObject.GetComponent<EdgeCollider2D> ();
+                if ( this.mEdgeCollider2D == null )
                 {
                     // Segments from the pool may already have a collider, so it is reused rather
                     // than added a second time.
-                    this.PolygonCollider2D = this.CreateGround_Result.mGameObject.gameObject.AddComponent<EdgeCollider2D>();
+                    this.mEdgeCollider2D = this.CreateGround_Result.mGameObject.gameObject.AddComponent<EdgeCollider2D>();
                 }
 
                 this.OperationState++;
@@ -302,7 +302,7 @@ public class cGroundCreaterManager : MonoBehaviour
             }
             else if ( this.OperationState == 6 && this.CreateGround_Result.ChangeVertice == true )
             {
-                this.PolygonCollider2D.points = this.ColliderPointList;
+                this.mEdgeCollider2D.points = this.ColliderPointList;
                 // The mesh is positioned at LastCoordinate before it is activated; items placed
                 // afterwards use that same origin.
                 this.CreateGround_Result.mGameObject.transform.position = this.LastCoordinate;
@@ -354,7 +354,7 @@ public class cGroundCreaterManager : MonoBehaviour
                 // Coin value for the first half of the mesh. It comes from the horizontal distance
                 // to the last vertex plus a 500 bonus for part 1, divided by 10, plus 5 per Index,
                 // and is then scaled by the gold ratio. The result is capped at 7000.
-                float gold = ( ( Mathf.Abs ( this.LastCoordinate.x - this.mMeshFilter.mesh.vertices[this.mMeshFilter.mesh.vertexCount - 1].x ) + (2-this.GoldPartNoInSameMesh) * 500 ) / 10f + this.Index * 5 ) * GameGraph.GroundFactory.GetGoldRatio ();
+                float gold = ( ( Mathf.Abs ( this.LastCoordinate.x - this.mMeshFilter.mesh.vertices[this.mMeshFilter.mesh.vertexCount - 1].x ) + (this.TotalPartCountInSameMesh-this.GoldPartNoInSameMesh) * 500 ) / 10f + this.Index * 5 ) * GameGraph.GroundFactory.GetGoldRatio ();
                 float MaximumGold = 7000;
 
                 if ( gold > MaximumGold )
@@ -427,7 +427,7 @@ public class cGroundCreaterManager : MonoBehaviour
 
                 // The same formula as state 9, but with GoldPartNoInSameMesh at 2 there is no +500
                 // bonus.
-                float gold = ( ( Mathf.Abs ( this.LastCoordinate.x - this.mMeshFilter.mesh.vertices[this.mMeshFilter.mesh.vertexCount - 1].x ) + (2-this.GoldPartNoInSameMesh) * 500 ) / 10f + this.Index * 5 ) * GameGraph.GroundFactory.GetGoldRatio ();
+                float gold = ( ( Mathf.Abs ( this.LastCoordinate.x - this.mMeshFilter.mesh.vertices[this.mMeshFilter.mesh.vertexCount - 1].x ) + (this.TotalPartCountInSameMesh-this.GoldPartNoInSameMesh) * 500 ) / 10f + this.Index * 5 ) * GameGraph.GroundFactory.GetGoldRatio ();
                 float MaximumGold = 7000;
 
                 if ( gold > MaximumGold )
@@ -538,7 +538,7 @@ public class cGroundCreaterManager : MonoBehaviour
                 this.CurrentFreeMeshController = null;
                 this.MeshChangeIndex            = 1;
         
-                this.PolygonCollider2D          = null;
+                this.mEdgeCollider2D            = null;
 
                 this.OffsetY                    = 0f;
 
@@ -582,7 +582,7 @@ public class cGroundCreaterManager : MonoBehaviour
                 this.CurrentFreeMeshController = null;
                 this.MeshChangeIndex            = 1;
         
-                this.PolygonCollider2D          = null;
+                this.mEdgeCollider2D            = null;
 
                 this.OffsetY                    = 0f;
 
@@ -620,8 +620,8 @@ public class cGroundCreaterManager : MonoBehaviour
     {
         // The mesh extends in negative x from the ground origin, so the world x is origin minus
         // vertex x. _Vertex1.y already includes the origin's y.
-        Vector3 Temp = new Vector3 ( _Pos.x - _Vertex1.x, _Vertex1.y + _OffsetY, this.GoldAndFuelZ );
-        FuelPooling.Manager.CreateFuel ( Temp );
+        Vector3 WorldPosition = new Vector3 ( _Pos.x - _Vertex1.x, _Vertex1.y + _OffsetY, this.GoldAndFuelZ );
+        FuelPooling.Manager.CreateFuel ( WorldPosition );
     }
 
     public void CreateMagnet ( int _PartNoInSameMesh, int _TotalPartCountInSameMesh, Vector3[] _Points, cBaseGroundFactory _GroundFactory )
@@ -631,8 +631,8 @@ public class cGroundCreaterManager : MonoBehaviour
 
     public void CreateMagnet( Vector3 _Pos, Vector2 _Vertex1, float _OffsetY)
     {
-        Vector3 Temp = new Vector3(_Pos.x - _Vertex1.x, _Vertex1.y + _OffsetY, this.GoldAndFuelZ );
-        MagnetPooling.Manager.CreateMagnet(Temp);
+        Vector3 WorldPosition = new Vector3(_Pos.x - _Vertex1.x, _Vertex1.y + _OffsetY, this.GoldAndFuelZ );
+        MagnetPooling.Manager.CreateMagnet(WorldPosition);
     }
 
     /// <summary>
@@ -694,8 +694,8 @@ public class cGroundCreaterManager : MonoBehaviour
 
     public void CreateGold ( cGoldType _GoldType, Vector3 _Pos, Vector2 _Vertex1, float _OffsetY )
     {
-        Vector3 Temp = new Vector3 ( _Pos.x - _Vertex1.x, _Vertex1.y + _OffsetY, GoldAndFuelZ );
-        GoldPooling.Manager.CreateGold ( _GoldType, Temp );
+        Vector3 WorldPosition = new Vector3 ( _Pos.x - _Vertex1.x, _Vertex1.y + _OffsetY, GoldAndFuelZ );
+        GoldPooling.Manager.CreateGold ( _GoldType, WorldPosition );
     }
 
     /// <summary>
@@ -744,8 +744,8 @@ public class cGroundCreaterManager : MonoBehaviour
             {
                 // Coins are placed while Points is still local to the mesh and before the mesh is
                 // positioned; CreateGold adds LastCoordinate itself.
-                CreateGolds_WithoutCoroutine ( 1, 2, Points, GameGraph.GroundFactory );
-                CreateGolds_WithoutCoroutine ( 2, 2, Points, GameGraph.GroundFactory );
+                CreateGolds_WithoutCoroutine ( 1, this.TotalPartCountInSameMesh, Points, GameGraph.GroundFactory );
+                CreateGolds_WithoutCoroutine ( 2, this.TotalPartCountInSameMesh, Points, GameGraph.GroundFactory );
 
                 if ( this.GroundCounter != 0 && ( this.GroundCounter + 1 ) % GameGraph.GroundFactory.GetFuelRatio () == 0 )
                 {

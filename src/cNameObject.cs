@@ -13,8 +13,8 @@ public struct cNameObject
     {
         PrefabsName = _PrefabsName;
 
-        GameObject Temp = Resources.Load(_PrefabsName, typeof(GameObject)) as GameObject;
-        PrefabObject = (GameObject)MonoBehaviour.Instantiate(Temp);
+        GameObject Prefab = Resources.Load(_PrefabsName, typeof(GameObject)) as GameObject;
+        PrefabObject = (GameObject)MonoBehaviour.Instantiate(Prefab);
         PrefabObject.SetActive(false);
     }
 }

@@ -36,7 +36,6 @@ namespace UnityEngine
     public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
     public class BoxCollider2D : Collider2D { public Vector2 size = new Vector2(1, 1); }
     public class EdgeCollider2D : Collider2D { public Vector2[] points = new Vector2[0]; }
-    public class PolygonCollider2D : Collider2D { public Vector2[] points = new Vector2[0]; }
 
     public class ConstantForce2D : Behaviour { public Vector2 relativeForce; public Vector2 force; }
 
