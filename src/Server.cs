@@ -214,13 +214,13 @@ public class cAwardsEntity : cBaseEntity
     {
         // The parameterless constructor is used so that nothing is loaded from the file before the
         // new values are assigned and saved.
-        cAwardsEntity T = new cAwardsEntity();
-        T.ID = _ID;
-        T.AwardName = _AwardName;
-        T.AwardLevel = _AwardLevel;
-        T.TargetValue = _TargetValue;
-        T.Save();
-        return T;
+        cAwardsEntity result = new cAwardsEntity();
+        result.ID = _ID;
+        result.AwardName = _AwardName;
+        result.AwardLevel = _AwardLevel;
+        result.TargetValue = _TargetValue;
+        result.Save();
+        return result;
     }
 
     /// <summary>
@@ -467,7 +467,7 @@ public class cBaseEntity
 
                                     Type[] _TP = { _FieldType };
 
-                                    Object[] _Objects = { (object)null };
+                                    Object[] _Objects = { null };
                                     if (_FieldType == typeof(Int32)) {
                                         _Objects[0] = Convert.ToInt32(DE.Value);
                                     } else if (_FieldType == typeof(Int64)) {

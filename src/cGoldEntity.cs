@@ -18,7 +18,7 @@ public class cGoldEntity : cBaseEntity
     public cGoldEntity() { }
 
 
-    public string GotToString()
+    public string GoldToString()
     {
         return UIUtils.GoldToString(Gold);
     }

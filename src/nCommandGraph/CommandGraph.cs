@@ -137,7 +137,7 @@ namespace nCommandGraph
 							// wins. A command whose ID has no registered command is skipped.
 							if (_Command.ActionID.ID == CommandList[iRunIndex].CommandID.ID)
 							{
-								object _Tmp = CommandList[iRunIndex].Interpret(_Command.Data);
+								object _CommandResult = CommandList[iRunIndex].Interpret(_Command.Data);
 
 								_Action.Disconnect();
 								if (_Action != null)
@@ -147,7 +147,7 @@ namespace nCommandGraph
 									// their listeners.
 									if (_Command.ActionID.ID == _Action.Command.CID)
 									{
-										_Return = _Tmp;
+										_Return = _CommandResult;
 									}
 								}
 
